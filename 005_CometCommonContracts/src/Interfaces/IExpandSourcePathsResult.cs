@@ -1,0 +1,10 @@
+namespace Comet.Common.Contracts.Interfaces
+{
+    /// <summary>
+    /// Outcome of reference expansion before a copy.
+    /// </summary>
+    public interface IExpandSourcePathsResult
+    {
+        bool ContainsReferenceSupportedFiles { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Comet.Common.Utilities.Security
+{
+    public interface ITrustVerifier
+    {
+        /// <summary>
+        /// Returns true only when the file's embedded signature verifies.
+        /// </summary>
+        bool VerifyEmbeddedSignature(string fileName);
+    }
+}

@@ -1,0 +1,10 @@
+namespace ResetDesktopConnector.IO
+{
+    /// <summary>
+    /// This interface opens the online help.
+    /// </summary>
+    internal interface IHelpLauncher
+    {
+        void ShowHelp();
+    }
+}
