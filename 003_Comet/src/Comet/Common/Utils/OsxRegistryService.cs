@@ -1,4 +1,5 @@
 using System;
+using Microsoft.Win32;
 
 namespace Comet.Common.Utils
 {
@@ -12,12 +13,22 @@ namespace Comet.Common.Utils
             throw new PlatformNotSupportedException();
         }
 
+        public int ReadRegistryDWord(RegistryKey keyRoot, string key, string name, int defaultValue)
+        {
+            throw new PlatformNotSupportedException();
+        }
+
         public long ReadRegistryQWord(string key, string name, long defaultValue)
         {
             throw new PlatformNotSupportedException();
         }
 
         public string ReadRegistryString(string key, string name, string defaultValue)
+        {
+            throw new PlatformNotSupportedException();
+        }
+
+        public string ReadRegistryString(RegistryKey keyRoot, string key, string name, string defaultValue)
         {
             throw new PlatformNotSupportedException();
         }
@@ -60,6 +71,11 @@ namespace Comet.Common.Utils
         }
 
         public void DeleteRegistrySubKeyTree(string key, string subKey)
+        {
+            throw new PlatformNotSupportedException();
+        }
+
+        public void DeleteRegistrySubKeyTree(string key, string subKey, bool throwOnMissingSubkey)
         {
             throw new PlatformNotSupportedException();
         }
