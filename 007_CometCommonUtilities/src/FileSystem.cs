@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Security;
 
-using Autodesk.Common.Windows.Win32.NativeHelpers;
+using static Autodesk.Common.Windows.Win32.NativeHelpers;
 using Autodesk.Extensions;
 
 using Comet.Common.Contracts.Interfaces;

@@ -26,11 +26,11 @@ namespace Comet.Common.Contracts.Interfaces
         /// Sets the system status.
         /// </summary>
         /// <param name="message">The new status.</param>
-        public void SetSystemStatusMessage(string message)
+        public void SetSystemStatusMessage(string driveType, string message)
         {
             // A new args object is built on every call, even with no subscribers, and the message
             // is passed as given, including null or a repeat of the previous one.
-            SystemStatusMessageChangedArgs changedArguments = new SystemStatusMessageChangedArgs(message);
+            SystemStatusMessageChangedArgs changedArguments = new SystemStatusMessageChangedArgs(driveType, message);
             // The null-conditional reads the event once, so a handler removed on another thread
             // between the check and the call cannot cause a null reference.
             this.SystemStatusMessageChanged?.Invoke(this, changedArguments);

@@ -91,7 +91,7 @@ namespace Comet.Common.Utilities.Analytics
             ADPDesktopSDKAPI.SetHostProduct(SessionId);
         }
 
-        public bool IsAdpActive(AdConsentTypes adConsent = AdConsentTypes.None)
+        public bool IsAdpActive(AdConsentTypes adConsent = AdConsentTypes.NONE)
         {
             // Sent as the initial value. IsOptedIn may replace it with a list of consent entries.
             JsonValue consentJson = true;
@@ -112,7 +112,7 @@ namespace Comet.Common.Utilities.Analytics
 
             // With no specific consent requested, or no per-consent list returned, the overall
             // opt-in status is the answer.
-            if (!isActive || (adConsent == AdConsentTypes.None) || !consentJson.IsList())
+            if (!isActive || (adConsent == AdConsentTypes.NONE) || !consentJson.IsList())
             {
                 return isActive;
             }

@@ -66,7 +66,7 @@ namespace Comet.Common.Utilities.Hardware
             // A disabled provider always reports not idle, whatever the threshold.
             if (!_idleProviderSettings.IdleEnabled)
             {
-                _logger?.Log(LogType.INFO, new List<string>{nameof(IdleProvider)}, null, "Idle provider disabled. Returning 'not idle'.");
+                _logger?.Log(LogType.Info, new List<string>{nameof(IdleProvider)}, null, "Idle provider disabled. Returning 'not idle'.");
                 return false;
             }
 

@@ -50,7 +50,7 @@ namespace Comet.Common.Utilities.Tasks
                     //We don't throw exception here. Just a no op and return the BaseSemaphore.
                     //We should report that something is wrong, but not anywhere near as disruptive as an exception for this particular scenario
                     string message = $"{LogPrefix}Semaphore prematurely released for {{key}}.";
-                    _logger.Log(LogType.Warning, message, key?.ToString() ?? "Key was null");
+                    _logger.Log(LogType.Warn, message, key?.ToString() ?? "Key was null");
                     return;
                 }
                 // Others still hold or wait on this key, so a decremented counter is stored, but

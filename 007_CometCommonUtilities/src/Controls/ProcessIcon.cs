@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Windows.Threading;
 using System.Threading.Tasks;
 using Application = System.Windows.Forms.Application;
-using Autodesk.Common.Windows.Win32.NativeHelpers;
+using static Autodesk.Common.Windows.Win32.NativeHelpers;
 using Autodesk.Extensions;
 using Comet.Common.Utilities.ExtensionMethods;
 using Comet.Common.Utilities.Interfaces;

@@ -1,4 +1,4 @@
-using Autodesk.Common.Windows.Win32.NativeHelpers;
+using static Autodesk.Common.Windows.Win32.NativeHelpers;
 
 using System;
 using System.Security;

@@ -44,7 +44,7 @@ namespace ResetDesktopConnector.Analytics
         /// </summary>
         public bool CanCollectData()
         {
-            return _adpAnalytics.IsAdpActive(IAdpAnalytics.AdConsentTypes.Statistics) && _adpAnalytics.IsAdpInitialized();
+            return _adpAnalytics.IsAdpActive(IAdpAnalytics.AdConsentTypes.ADSK_PUD_OPTIMIZATION_IMPROVEMENT_DESKTOP) && _adpAnalytics.IsAdpInitialized();
         }
     }
 }
