@@ -21,6 +21,8 @@ namespace Comet.Common.Utilities
         /// </summary>
         public static string[] ApplicationMonitor => new[] { "ApplicationMonitor" };
 
+        public static string[] GoogleAnalytics => new[] { "GoogleAnalytics" };
+
         public static string[] CloudConfiguration => new[] { "CloudConfiguration" };
 
         public static string[] Commands => new[] { "Commands" };

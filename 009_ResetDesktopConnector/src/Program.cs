@@ -55,7 +55,8 @@ namespace ResetDesktopConnector
 
             // Misc Win Utilities
             collection.AddSingleton<Autodesk.Common.Logging.ILogger, EmptyLogger>();
-            collection.AddSingleton<IFileSystem, AlphaIOFileSystem>();
+            collection.AddSingleton<Autodesk.Common.IO.IFileSystem, AlphaIOFileSystem>();
+            collection.AddSingleton<Comet.Common.Contracts.Interfaces.IFileSystem, Comet.Common.Utilities.FileSystem>();
             collection.AddSingleton<IFileSystemUtils, FileSystemUtils>();
             collection.AddSingleton<IDirectory, Autodesk.Common.IO.Implementation.Directory>();
             collection.AddSingleton<IStorageProvider, StorageProvider>();

@@ -93,7 +93,7 @@ namespace Comet.Common.Analytics.ADP
             {
                 performanceLogType = LogType.Error;
             }
-            else if(type == GenericType.Info)
+            else if(type == GenericType.Information)
             {
                 performanceLogType = LogType.Warn;
             }
@@ -124,28 +124,28 @@ namespace Comet.Common.Analytics.ADP
         private static List<KeyValuePair<string, object>> AddContentFacetProps(AnalyticsEvent analyticsEvent)
         {
             var contentProps = new List<KeyValuePair<string, object>>();
-            if (analyticsEvent.CustomDimensions.ContainsKey(AnalyticsCustomDimensions.ContentID))
+            if (analyticsEvent.CustomDimensions.ContainsKey(AnalyticsCustomDimensions.FileGuid))
             {
-                contentProps.Add(new KeyValuePair<string, object>("ContentId", analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.ContentID]));
+                contentProps.Add(new KeyValuePair<string, object>("ContentId", analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.FileGuid]));
             }
 
-            if (analyticsEvent.CustomDimensions.ContainsKey(AnalyticsCustomDimensions.ContentName))
+            if (analyticsEvent.CustomDimensions.ContainsKey(AnalyticsCustomDimensions.FileNameHash))
             {
-                contentProps.Add(new KeyValuePair<string, object>("ContentName", analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.ContentName]));
+                contentProps.Add(new KeyValuePair<string, object>("ContentName", analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.FileNameHash]));
             }
-            if (analyticsEvent.CustomDimensions.ContainsKey(AnalyticsCustomDimensions.ContentType))
+            if (analyticsEvent.CustomDimensions.ContainsKey(AnalyticsCustomDimensions.FileExtension))
             {
                 // Dots are removed, so ".dwg" is stored as "dwg". A null value stays null.
-                contentProps.Add(new KeyValuePair<string, object>("ContentType", analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.ContentType]?.Replace(".", "")));
+                contentProps.Add(new KeyValuePair<string, object>("ContentType", analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.FileExtension]?.Replace(".", "")));
             }
 
-            if (analyticsEvent.CustomMetrics.ContainsKey(AnalyticsCustomMetrics.ContentSizeBytes))
+            if (analyticsEvent.CustomMetrics.ContainsKey(AnalyticsCustomMetrics.FileSize))
             {
-                contentProps.Add(new KeyValuePair<string, object>("ContentSize", analyticsEvent.CustomMetrics[AnalyticsCustomMetrics.ContentSizeBytes]));
+                contentProps.Add(new KeyValuePair<string, object>("ContentSize", analyticsEvent.CustomMetrics[AnalyticsCustomMetrics.FileSize]));
             }
-            if (analyticsEvent.CustomDimensions.ContainsKey(AnalyticsCustomDimensions.ContentCreateTime))
+            if (analyticsEvent.CustomDimensions.ContainsKey(AnalyticsCustomDimensions.CreatedOn))
             {
-                contentProps.Add(new KeyValuePair<string, object>("ContentCreateTime", analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.ContentCreateTime]));
+                contentProps.Add(new KeyValuePair<string, object>("ContentCreateTime", analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.CreatedOn]));
             }
 
             return contentProps;
@@ -158,7 +158,7 @@ namespace Comet.Common.Analytics.ADP
                     new KeyValuePair<string, object>("OperationId", Guid.NewGuid().ToString()),
                     new KeyValuePair<string, object>("OperationType", analyticsEvent.Action),
                     new KeyValuePair<string, object>("OperationStage", analyticsEvent.Label),
-                    new KeyValuePair<string, object>("OperationStatus", AdpOperationStatus.Unknown),
+                    new KeyValuePair<string, object>("OperationStatus", AdpOperationStatus.NO_STATUS),
                 };
         }
 

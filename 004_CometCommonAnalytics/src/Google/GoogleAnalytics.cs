@@ -19,7 +19,7 @@ namespace Comet.Common.Analytics.Google
     /// Sends usage events to the analytics batch endpoint, but only while the user allows data
     /// collection. Events go out in batches of up to 20, and those batches are posted concurrently.
     /// </summary>
-    internal class GoogleAnalytics : IGoogleAnalytics
+    internal class GoogleAnalytics : IAnalytics
     {
         private readonly IGoogleAnalyticsConfiguration _configuration;
         private readonly IDataCollectionOptIn _dataCollectionOptions;

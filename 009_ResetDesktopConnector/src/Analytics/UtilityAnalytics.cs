@@ -12,9 +12,9 @@ namespace ResetDesktopConnector.Analytics
     /// </summary>
     internal sealed class UtilityAnalytics : IUtilityAnalytics
     {
-        private readonly IGoogleAnalytics _googleAnalytics;
+        private readonly IAnalytics _googleAnalytics;
 
-        public UtilityAnalytics(IGoogleAnalytics googleAnalytics)
+        public UtilityAnalytics(IAnalytics googleAnalytics)
         {
             Check.IsNotNull(googleAnalytics, nameof(googleAnalytics));
 
@@ -51,7 +51,7 @@ namespace ResetDesktopConnector.Analytics
         /// </summary>
         private void RecordEvent(string uEvent)
         {
-            var gaEvent = new GoogleAnalyticsEvent("ResetUtility", uEvent, string.Empty);
+            var gaEvent = new AnalyticsEvent("ResetUtility", uEvent, string.Empty);
             _googleAnalytics.TrackEvent(gaEvent);
         }
 
@@ -62,7 +62,7 @@ namespace ResetDesktopConnector.Analytics
         private void RecordFailureEvent(string uEvent, Exception ex, ResetStep errorStep)
         {
             var eventLabel = GetEventLabel(errorStep);
-            var gaEvent = new GoogleAnalyticsEvent("ResetUtility", uEvent, eventLabel);
+            var gaEvent = new AnalyticsEvent("ResetUtility", uEvent, eventLabel);
             gaEvent.AddResetUtilityProperties(ex);
             _googleAnalytics.TrackEvent(gaEvent);
         }
@@ -101,11 +101,11 @@ namespace ResetDesktopConnector.Analytics
         /// <summary>
         /// A null exception leaves the dimensions untouched.
         /// </summary>
-        public static void AddResetUtilityProperties(this GoogleAnalyticsEvent gaEvent, Exception exception)
+        public static void AddResetUtilityProperties(this AnalyticsEvent gaEvent, Exception exception)
         {
             if (exception != null)
             {
-                gaEvent.CustomDimensions[GoogleAnalyticsCustomDimensions.Dimension4] = exception.ToString();
+                gaEvent.CustomDimensions[(AnalyticsCustomDimensions)4] = exception.ToString();
             }
         }
     }

@@ -27,7 +27,7 @@ namespace ResetDesktopConnector.IO
             // tool does not know. The error text points the user to the help switch.
             if (parameters.Any())
             {
-                throw new UnexpectedFlagException(message: string.Format(Resources.UnexpectedFlag, '-' + HelpKey));
+                throw new UnexpectedFlagException(innerException: null, message: string.Format(Resources.UnexpectedFlag, '-' + HelpKey));
             }
 
             return new Args(promptless, help, executeForAllUsers);
@@ -54,7 +54,7 @@ namespace ResetDesktopConnector.IO
                 }
                 else
                 {
-                    throw new UnexpectedFlagException(message: Resources.UnexpectedFlag);
+                    throw new UnexpectedFlagException(innerException: null, message: string.Format(Resources.UnexpectedFlag, '-' + HelpKey));
                 }
             }
 

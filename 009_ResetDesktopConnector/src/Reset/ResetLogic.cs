@@ -3,6 +3,7 @@ using Autodesk.Extensions;
 using Comet.Common.Contracts.Interfaces;
 using Comet.Common.Utilities.Exceptions;
 using Comet.Common.Utilities.Reset.Utils;
+using Comet.Common.Windows.Utilities.Reset.Exceptions;
 using Comet.Common.Windows.Utilities.Reset.Utils;
 using ResetDesktopConnector.Analytics;
 using ResetDesktopConnector.Exceptions;
@@ -59,6 +60,31 @@ namespace ResetDesktopConnector.Reset
             _utilityAnalytics.RecordResetInitialized();
             RunResetLogic();
             _utilityAnalytics.RecordResetSuccess();
+        }
+
+        /// <summary>
+        /// Runs the steps in order; the first failing step ends the reset. The database is renamed
+        /// aside first, so that the renamed copies, the live one among them, are then removed.
+        /// </summary>
+        private void RunResetLogic()
+        {
+            ExecuteResetStep(_productProcessUtils.ThrowIfProductIsRunning, ResetStep.ProductProcessCheck);
+            ExecuteResetStep(_shellExtensionResetter.ResetCurrentUser, ResetStep.ShellExtensions, r => r.RemovedRegistryKeys.Select(k => k.Key));
+            ExecuteResetStep(_syncRootResetter.ResetCurrentUser, ResetStep.SyncRoots, r => r.RemovedSyncRoots.Select(s => s.Id));
+            ExecuteResetStep(_workspaceResetter.ResetCurrentUser, ResetStep.Workspace, r => r.WorkspacesCleared);
+            ExecuteResetStep(ResetDatabase, ResetStep.Database, r => r.RemovedDatabaseDirectories);
+            ExecuteResetStep(_configResetter.ResetCurrentUser, ResetStep.Config, r => r.RemovedDirectories);
+            ExecuteResetStep(_productProcessUtils.TerminateExplorer, ResetStep.RestartExplorer);
+        }
+
+        private DatabaseResetterResult ResetDatabase()
+        {
+            var preflight = _databaseResetter.RunDatabaseResetPreflightCheck();
+            if (preflight.RenameFailedDatabaseDirectories.Any())
+            {
+                throw new UnableToRemoveFilesException(preflight.RenameFailedDatabaseDirectories);
+            }
+            return _databaseResetter.ResetCurrentUser();
         }
 
         /// <summary>

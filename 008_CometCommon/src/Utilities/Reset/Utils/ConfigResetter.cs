@@ -73,6 +73,24 @@ namespace Comet.Common.Utilities.Reset.Utils
 			return pathToRemove;
 		}
 
+		/// <summary>
+		/// The instance folders under the product's data folder ("v" and a number, such as "v2")
+		/// and the per-user settings folders beside it (named after the tray application).
+		/// </summary>
+		IEnumerable<string> GetProductConfigDirs()
+		{
+			var dataPath = _environment.ExpandEnvironmentVariables(ADataPath);
+			var instanceXmlPath = System.IO.Path.Combine(dataPath, InstanceXmlPath);
+			return GetSubDirectories(instanceXmlPath).Where(IsInstanceXmlPath)
+				.Concat(GetSubDirectories(dataPath).Where(IsUserXmlFolder))
+				.ToList();
+		}
+
+		IEnumerable<string> GetSubDirectories(string path)
+		{
+			return _fileSystem.DirectoryExists(path) ? _fileSystem.DirectoryGetDirectories(path) : Enumerable.Empty<string>();
+		}
+
 		internal bool IsInstanceXmlPath(string path)
 		{
 			var fileName = _fileSystem.GetFileName(path);
