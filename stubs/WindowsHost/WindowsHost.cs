@@ -22,6 +22,7 @@ namespace WindowsHost
 		/// <summary>Runs the program at programPath with args, as on Windows, and returns its exit code.</summary>
 		public static int Run(string programPath, string[] args)
 		{
+			LinkExtendedLengthPrefix();
 			SetIfMissing("userprofile", Environment.GetFolderPath(Environment.SpecialFolder.UserProfile));
 			SetIfMissing("localappdata", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
 
@@ -44,6 +45,21 @@ namespace WindowsHost
 				.GetField("_osPlatform", BindingFlags.NonPublic | BindingFlags.Static)
 				.SetValue(null, OSPlatform.Windows);
 		}
+
+		/// <summary>
+		/// Windows reads "\\?\C:\dir" (the extended-length prefix) as "C:\dir". Under MONO_IOMAP such a
+		/// path becomes "/?/dir", so "/?" is made a link to "/" (where the user may create it).
+		/// </summary>
+		static void LinkExtendedLengthPrefix()
+		{
+			if (Path.DirectorySeparatorChar == '/' && !Directory.Exists("/?"))
+			{
+				symlink("/", "/?");
+			}
+		}
+
+		[DllImport("libc", SetLastError = true)]
+		static extern int symlink(string target, string linkPath);
 
 		static void SetIfMissing(string name, string value)
 		{
