@@ -1,46 +1,60 @@
 using System;
+using Autodesk.Extensions;
+using Comet.Common.Contracts.Currency;
+using Comet.Common.Utilities.Reset.Utils;
+using ResetDesktopConnector.Analytics;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using Autodesk.Extensions;
-using Comet.Common.Contracts.Currency;
 using Comet.Common.Contracts.Interfaces;
-using Comet.Common.Utilities.Reset.Utils;
-using Comet.Common.Utilities.Win32;
+using Comet.Common.Utilities.Interfaces;
 using Comet.Common.Windows.Utilities.Reset.Utils;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Win32;
-using ResetDesktopConnector.Analytics;
+using ResetDesktopConnector.IO;
 using ResetDesktopConnector.Reset;
 using Windows.Storage.Provider;
 using Xunit;
 
+// The tests share the registry, the sync roots and the running processes of this machine.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ResetDesktopConnector.Tests
 {
     /// <summary>
-    /// Goes through the services as Program joins them, on a machine set up as the Windows host
-    /// stand-in sets it up: RuntimeInformation reports Windows, %userprofile% and %localappdata%
-    /// point at a folder of the test's own.
+    /// ConsoleProgram as Program builds it, on a home of the test's own, set up as the Windows host
+    /// stand-in sets it up. Where the console's keys or the help address are needed, those two
+    /// services are handed in and the rest comes from Program's container.
     /// </summary>
     public class ProgramTests : IDisposable
     {
-        private readonly string _home = Path.Combine(Path.GetTempPath(), "reset-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string _home = Path.Combine(Path.GetTempPath(), "reset-program-" + Guid.NewGuid().ToString("N"));
+        private readonly string _local;
         private readonly ServiceProvider _services;
+        private readonly StringWriter _output = new StringWriter();
+        private readonly TextWriter _previousOutput = Console.Out;
+        private readonly List<Process> _processes = new List<Process>();
 
         public ProgramTests()
         {
             typeof(RuntimeInformation).GetField("_osPlatform", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, OSPlatform.Windows);
-            Directory.CreateDirectory(_home);
+            _local = Path.Combine(_home, "local");
+            Directory.CreateDirectory(_local);
             Environment.SetEnvironmentVariable("userprofile", _home);
-            Environment.SetEnvironmentVariable("localappdata", Path.Combine(_home, "local"));
+            Environment.SetEnvironmentVariable("localappdata", _local);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _local);
             _services = (ServiceProvider)typeof(ConsoleProgram).Assembly.GetType("ResetDesktopConnector.Program")
                 .GetMethod("RegisterDependencies", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Console.SetOut(_output);
         }
 
         public void Dispose()
         {
+            Console.SetOut(_previousOutput);
+            _processes.ForEach(p => p.Kill());
             _services.Dispose();
             Directory.Delete(_home, true);
         }
@@ -56,65 +70,8 @@ namespace ResetDesktopConnector.Tests
         [InlineData("bare")]
         public void AnUnknownFlagOrABareWordEndsWithExitCodeOneAndTheMessage(string argument)
         {
-            var output = new StringWriter();
-            var previous = Console.Out;
-            Console.SetOut(output);
-            try
-            {
-                Assert.Equal(Result.Fail, _services.GetRequiredService<IConsoleProgram>().Run(new[] { argument }));
-            }
-            finally
-            {
-                Console.SetOut(previous);
-            }
-            Assert.Contains("Unexpected argument. Use -h for help.", output.ToString());
-        }
-
-        [Fact]
-        public void OurShellExtensionKeysAreRemovedAndAForeignOneStays()
-        {
-            const string root = @"Software\Microsoft\Windows\CurrentVersion\Explorer\Desktop\NameSpace";
-            const string clsids = @"Software\Classes\CLSID";
-            var ours = "{" + Guid.NewGuid() + "}";
-            var foreign = "{" + Guid.NewGuid() + "}";
-            Registry.CurrentUser.CreateSubKey($@"{root}\{ours}").SetValue("", "Autodesk Docs");
-            Registry.CurrentUser.CreateSubKey($@"{clsids}\{ours}").SetValue("", "Autodesk Docs.ShellFolder class");
-            Registry.CurrentUser.CreateSubKey($@"{root}\{foreign}").SetValue("", "Another Drive");
-            try
-            {
-                var result = _services.GetRequiredService<IShellExtensionResetter>().ResetCurrentUser();
-
-                Assert.Contains(result.RemovedRegistryKeys, k => k.Key.EndsWith(ours, StringComparison.OrdinalIgnoreCase));
-                Assert.Null(Registry.CurrentUser.OpenSubKey($@"{root}\{ours}"));
-                Assert.Null(Registry.CurrentUser.OpenSubKey($@"{clsids}\{ours}"));
-                Assert.NotNull(Registry.CurrentUser.OpenSubKey($@"{root}\{foreign}"));
-            }
-            finally
-            {
-                Registry.CurrentUser.CreateSubKey(root).DeleteSubKeyTree(foreign, false);
-            }
-        }
-
-        [Fact]
-        public void OurSyncRootIsUnregisteredAndAForeignOneStays()
-        {
-            var ours = "DesktopConnector!S-1-5-21!" + Guid.NewGuid().ToString("N");
-            var foreign = "OtherProvider!S-1-5-21!" + Guid.NewGuid().ToString("N");
-            StorageProviderSyncRootManager.Register(new StorageProviderSyncRootInfo { Id = ours });
-            StorageProviderSyncRootManager.Register(new StorageProviderSyncRootInfo { Id = foreign });
-            try
-            {
-                var removed = _services.GetRequiredService<ISyncRootResetter>().ResetCurrentUser().RemovedSyncRoots.Select(s => s.Id).ToList();
-
-                var left = StorageProviderSyncRootManager.GetCurrentSyncRoots().Select(s => s.Id).ToList();
-                Assert.Contains(ours, removed, StringComparer.OrdinalIgnoreCase);
-                Assert.DoesNotContain(ours, left, StringComparer.OrdinalIgnoreCase);
-                Assert.Contains(foreign, left, StringComparer.OrdinalIgnoreCase);
-            }
-            finally
-            {
-                StorageProviderSyncRootManager.Unregister(foreign);
-            }
+            Assert.Equal(Result.Fail, _services.GetRequiredService<IConsoleProgram>().Run(new[] { argument }));
+            Assert.Contains("Unexpected argument. Use -h for help.", _output.ToString());
         }
 
         [Fact]
@@ -148,26 +105,6 @@ namespace ResetDesktopConnector.Tests
         }
 
         [Fact]
-        public void ConfigurationFoldersMatchingTheRulesAreRemovedAndOthersStay()
-        {
-            var data = Path.Combine(_home, "local", "Autodesk");
-            var instance = Path.Combine(data, "Desktop Connector", "v2");
-            var notAnInstance = Path.Combine(data, "Desktop Connector", "v2a");
-            var userSettings = Path.Combine(data, "DesktopConnector.Applicat_Url_abc");
-            foreach (var folder in new[] { instance, notAnInstance, userSettings })
-            {
-                Directory.CreateDirectory(folder);
-            }
-
-            var removed = _services.GetRequiredService<IConfigResetter>().ResetCurrentUser().RemovedDirectories.ToList();
-
-            Assert.Equal(2, removed.Count);
-            Assert.False(Directory.Exists(instance));
-            Assert.False(Directory.Exists(userSettings));
-            Assert.True(Directory.Exists(notAnInstance));
-        }
-
-        [Fact]
         public void APathThatCannotBeRemovedIsReported()
         {
             var tree = Path.Combine(_home, "tree");
@@ -198,6 +135,188 @@ namespace ResetDesktopConnector.Tests
             Assert.False(_services.GetRequiredService<IDataCollectionOptIn>().CanCollectData());
         }
 
+        [Fact]
+        public void HelpFlagOpensTheLocalizedHelpAddress()
+        {
+            var processes = new RecordingProcessMethods();
+
+            var result = Program(helpLauncher: new HelpLauncher(processes)).Run(new[] { "-h" });
+
+            Assert.Equal(Result.Success, result);
+            Assert.Equal(new[] { "https://help.vendor.example/view/CONNECT/EN-US/?guid=Desktop_Connector_Utilities" }, processes.Started);
+        }
+
+        [Fact]
+        public void MenuShowsHelpThenExitsAndOtherKeysPromptAgain()
+        {
+            var processes = new RecordingProcessMethods();
+            var console = new KeyConsole('x', '2', '3');
+
+            var result = Program(console, new HelpLauncher(processes)).Run(new string[0]);
+
+            Assert.Equal(Result.Success, result);
+            Assert.Single(processes.Started);
+            Assert.Equal(0, console.KeysLeft);
+            Assert.Contains("Please press 1 to reset, 2 for help or 3 to exit.", console.Output);
+        }
+
+        [Fact]
+        public void AnotherInstanceRunningIsRefused()
+        {
+            StartProcessNamed("ResetDesktopConnector");
+            StartProcessNamed("ResetDesktopConnector");
+
+            var result = _services.GetRequiredService<IConsoleProgram>().Run(new[] { "-p" });
+
+            Assert.Equal(Result.Fail, result);
+            Assert.Contains("Another reset is already running.", _output.ToString());
+        }
+
+        [Fact]
+        public void PromptlessResetRemovesOurStateAndKeepsTheRest()
+        {
+            var home = PrepareHome();
+
+            var result = _services.GetRequiredService<IConsoleProgram>().Run(new[] { "-p" });
+
+            var printed = _output.ToString();
+            Assert.True(result == Result.Success, printed);
+            Assert.False(Directory.Exists(home.Workspace));
+            Assert.False(Directory.Exists(home.DefaultWorkspace));
+            Assert.False(Directory.Exists(home.Database));
+            Assert.False(Directory.Exists(home.RenamedDatabase));
+            Assert.False(Directory.Exists(home.Instance));
+            Assert.False(Directory.Exists(home.UserSettings));
+            Assert.True(Directory.Exists(home.Kept));
+            Assert.Null(Registry.CurrentUser.OpenSubKey(home.OurShellKey));
+            Assert.NotNull(Registry.CurrentUser.OpenSubKey(home.ForeignShellKey));
+            var syncRoots = StorageProviderSyncRootManager.GetCurrentSyncRoots().Select(s => s.Id).ToList();
+            Assert.DoesNotContain(home.OurSyncRoot, syncRoots, StringComparer.OrdinalIgnoreCase);
+            Assert.Contains(home.ForeignSyncRoot, syncRoots, StringComparer.OrdinalIgnoreCase);
+            Assert.Contains("Workspace removed at " + home.Workspace, printed);
+            Assert.Contains("Sync root removed: " + home.OurSyncRoot, printed);
+            Assert.Contains(@"Database removed from %LOCALAPPDATA%\Autodesk\Desktop Connector", printed);
+            Assert.Equal(7, printed.Split('\n').Count(l => l.Trim() == "Success"));
+        }
+
+        [Fact]
+        public void TheResetStopsBeforeRemovingAnythingWhileTheProductRuns()
+        {
+            var home = PrepareHome();
+            StartProcessNamed("DesktopConnector.Applications.Tray");
+
+            var result = _services.GetRequiredService<IConsoleProgram>().Run(new[] { "-p" });
+
+            Assert.Equal(Result.Fail, result);
+            Assert.Contains("Desktop Connector is running.", _output.ToString());
+            Assert.True(Directory.Exists(home.Workspace));
+            Assert.NotNull(Registry.CurrentUser.OpenSubKey(home.OurShellKey));
+        }
+
+        [Fact]
+        public void FilesThatCannotBeRemovedAreListed()
+        {
+            var home = PrepareHome();
+            var locked = Path.Combine(home.Workspace, "locked.txt");
+            File.WriteAllText(locked, "x");
+            Run("chattr", "+i " + locked);
+            try
+            {
+                var result = _services.GetRequiredService<IConsoleProgram>().Run(new[] { "-p" });
+
+                Assert.Equal(Result.Fail, result);
+                Assert.Contains("The following files could not be removed.", _output.ToString());
+                Assert.Contains(locked, _output.ToString());
+            }
+            finally
+            {
+                Run("chattr", "-i " + locked);
+            }
+        }
+
+        [Fact]
+        public void AnUnexpectedExceptionPropagatesOutOfRun()
+        {
+            var resetLogic = ActivatorUtilities.CreateInstance<ResetLogic>(_services, new ThrowingWorkspaceResetter());
+            var program = ActivatorUtilities.CreateInstance<ConsoleProgram>(_services, (IResetLogic)resetLogic);
+
+            Assert.Throws<InvalidOperationException>(() => program.Run(new[] { "-p" }));
+        }
+
+        private ConsoleProgram Program(KeyConsole console = null, IHelpLauncher helpLauncher = null)
+        {
+            var arguments = new List<object>();
+            if (console != null)
+            {
+                arguments.Add((IConsole)console);
+                arguments.Add((IUserInput)new UserInput(console));
+            }
+            if (helpLauncher != null)
+            {
+                arguments.Add(helpLauncher);
+            }
+            return ActivatorUtilities.CreateInstance<ConsoleProgram>(_services, arguments.ToArray());
+        }
+
+        private PreparedHome PrepareHome()
+        {
+            var id = Guid.NewGuid().ToString("N");
+            var data = Path.Combine(_local, "Autodesk");
+            var home = new PreparedHome
+            {
+                Workspace = Path.Combine(_home, "workspace"),
+                DefaultWorkspace = _home + @"\Fusion",
+                Database = Path.Combine(data, "Desktop Connector", "Data"),
+                RenamedDatabase = Path.Combine(data, "Desktop Connector", "Data_20240101000000"),
+                Instance = Path.Combine(data, "Desktop Connector", "v3"),
+                Kept = Path.Combine(data, "Desktop Connector", "v3a"),
+                UserSettings = Path.Combine(data, "DesktopConnector.Applicat_Url_abc"),
+                OurShellKey = @"Software\Microsoft\Windows\CurrentVersion\Explorer\MyComputer\NameSpace\{" + Guid.NewGuid() + "}",
+                ForeignShellKey = @"Software\Microsoft\Windows\CurrentVersion\Explorer\MyComputer\NameSpace\{" + Guid.NewGuid() + "}",
+                OurSyncRoot = "DesktopConnector!S-1-5-21!" + id,
+                ForeignSyncRoot = "OtherProvider!S-1-5-21!" + id,
+            };
+            foreach (var folder in new[] { home.Workspace, home.DefaultWorkspace, home.Database, home.RenamedDatabase, home.Instance, home.Kept, home.UserSettings })
+            {
+                Directory.CreateDirectory(folder);
+            }
+            var readOnly = Path.Combine(home.Database, "store.db");
+            File.WriteAllText(readOnly, "x");
+            File.SetAttributes(readOnly, FileAttributes.ReadOnly);
+            _services.GetRequiredService<ICometRegistry>().SetCometWorkspacePaths(new[] { home.Workspace });
+            Registry.CurrentUser.CreateSubKey(home.OurShellKey).SetValue("", "Fusion");
+            Registry.CurrentUser.CreateSubKey(home.ForeignShellKey).SetValue("", "Another Drive");
+            StorageProviderSyncRootManager.Register(new StorageProviderSyncRootInfo { Id = home.OurSyncRoot });
+            StorageProviderSyncRootManager.Register(new StorageProviderSyncRootInfo { Id = home.ForeignSyncRoot });
+            return home;
+        }
+
+        private void StartProcessNamed(string name)
+        {
+            var copy = Path.Combine(_home, name);
+            if (!File.Exists(copy))
+            {
+                File.Copy("/bin/sleep", copy);
+                Run("chmod", "+x " + copy);
+            }
+            _processes.Add(Process.Start(copy, "60"));
+            System.Threading.Thread.Sleep(200);
+        }
+
+        private static void Run(string command, string arguments)
+        {
+            using (var process = Process.Start(new ProcessStartInfo(command, arguments) { UseShellExecute = false }))
+            {
+                process.WaitForExit();
+            }
+        }
+
+        private sealed class PreparedHome
+        {
+            public string Workspace, DefaultWorkspace, Database, RenamedDatabase, Instance, Kept, UserSettings;
+            public string OurShellKey, ForeignShellKey, OurSyncRoot, ForeignSyncRoot;
+        }
+
         private sealed class RecordingAnalytics : IAnalytics
         {
             public List<AnalyticsEvent> Events { get; } = new List<AnalyticsEvent>();
@@ -213,6 +332,61 @@ namespace ResetDesktopConnector.Tests
                 Events.AddRange(analyticsEvents);
                 return System.Threading.Tasks.Task.CompletedTask;
             }
+        }
+
+        private sealed class KeyConsole : IConsole
+        {
+            private readonly Queue<char> _keys;
+            private readonly StringWriter _output = new StringWriter();
+
+            public KeyConsole(params char[] keys)
+            {
+                _keys = new Queue<char>(keys);
+            }
+
+            public int KeysLeft => _keys.Count;
+
+            public string Output => _output.ToString();
+
+            public ConsoleColor ForegroundColor { get; set; }
+
+            public void WriteLine(string message) => _output.WriteLine(message);
+
+            public void Write(string message) => _output.Write(message);
+
+            public void WriteInColor(string message, ConsoleColor color) => _output.Write(message);
+
+            public void WriteLineInColor(string message, ConsoleColor color) => _output.WriteLine(message);
+
+            public ConsoleKeyInfo ReadKey() => new ConsoleKeyInfo(_keys.Dequeue(), ConsoleKey.NoName, false, false, false);
+        }
+
+        private sealed class RecordingProcessMethods : IProcessMethods
+        {
+            public List<string> Started { get; } = new List<string>();
+
+            public IProcess Start(string filename)
+            {
+                Started.Add(filename);
+                return null;
+            }
+
+            public IProcess Start(string fileName, string arguments) => throw new NotSupportedException();
+
+            public IProcess Start(ProcessStartInfo startInfo) => throw new NotSupportedException();
+
+            public IProcess[] GetProcessesByName(string name) => throw new NotSupportedException();
+
+            public IProcess GetCurrentProcess() => throw new NotSupportedException();
+
+            public IProcess GetProcessById(int processId) => throw new NotSupportedException();
+
+            public IProcess[] GetProcesses() => throw new NotSupportedException();
+        }
+
+        private sealed class ThrowingWorkspaceResetter : IWorkspaceResetter
+        {
+            public WorkspaceResetterResult ResetCurrentUser() => throw new InvalidOperationException("unexpected");
         }
     }
 }
