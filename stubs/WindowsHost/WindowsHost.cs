@@ -22,9 +22,7 @@ namespace WindowsHost
 		/// <summary>Runs the program at programPath with args, as on Windows, and returns its exit code.</summary>
 		public static int Run(string programPath, string[] args)
 		{
-			LinkExtendedLengthPrefix();
-			SetIfMissing("userprofile", Environment.GetFolderPath(Environment.SpecialFolder.UserProfile));
-			SetIfMissing("localappdata", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
+			PrepareMachine();
 
 			var setup = new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(Path.GetFullPath(programPath)) };
 			var domain = AppDomain.CreateDomain("Windows", null, setup);
@@ -39,7 +37,19 @@ namespace WindowsHost
 			}
 		}
 
-		static void ReportWindows()
+		/// <summary>
+		/// What the host provides beside the platform: the per-user variables and the extended-length
+		/// path prefix. Variables already set are kept.
+		/// </summary>
+		public static void PrepareMachine()
+		{
+			LinkExtendedLengthPrefix();
+			SetIfMissing("userprofile", Environment.GetFolderPath(Environment.SpecialFolder.UserProfile));
+			SetIfMissing("localappdata", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
+		}
+
+		/// <summary>Makes RuntimeInformation of the calling application domain report Windows.</summary>
+		public static void ReportWindows()
 		{
 			typeof(RuntimeInformation)
 				.GetField("_osPlatform", BindingFlags.NonPublic | BindingFlags.Static)

@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using Comet.Common.Contracts.Interfaces;
 using Comet.Common.Utilities.Interfaces;
 using Comet.Common.Windows.Utilities.Reset.Utils;
@@ -25,8 +24,8 @@ using Xunit;
 namespace ResetDesktopConnector.Tests
 {
     /// <summary>
-    /// ConsoleProgram as Program builds it, on a home of the test's own, set up as the Windows host
-    /// stand-in sets it up. Where the console's keys or the help address are needed, those two
+    /// ConsoleProgram as Program builds it, on a home of the test's own, with the machine set up as
+    /// the Windows host stand-in sets it up. Where the console's keys or the help address are needed, those two
     /// services are handed in and the rest comes from Program's container.
     /// </summary>
     public class ProgramTests : IDisposable
@@ -40,12 +39,13 @@ namespace ResetDesktopConnector.Tests
 
         public ProgramTests()
         {
-            typeof(RuntimeInformation).GetField("_osPlatform", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, OSPlatform.Windows);
             _local = Path.Combine(_home, "local");
             Directory.CreateDirectory(_local);
             Environment.SetEnvironmentVariable("userprofile", _home);
             Environment.SetEnvironmentVariable("localappdata", _local);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", _local);
+            WindowsHost.Launcher.ReportWindows();
+            WindowsHost.Launcher.PrepareMachine();
             _services = (ServiceProvider)typeof(ConsoleProgram).Assembly.GetType("ResetDesktopConnector.Program")
                 .GetMethod("RegisterDependencies", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             Console.SetOut(_output);
