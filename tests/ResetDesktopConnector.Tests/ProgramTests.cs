@@ -36,6 +36,7 @@ namespace ResetDesktopConnector.Tests
         private readonly StringWriter _output = new StringWriter();
         private readonly TextWriter _previousOutput = Console.Out;
         private readonly List<Process> _processes = new List<Process>();
+        private readonly List<Action> _cleanUp = new List<Action>();
 
         public ProgramTests()
         {
@@ -55,6 +56,7 @@ namespace ResetDesktopConnector.Tests
         {
             Console.SetOut(_previousOutput);
             _processes.ForEach(p => p.Kill());
+            _cleanUp.ForEach(c => c());
             _services.Dispose();
             Directory.Delete(_home, true);
         }
@@ -283,7 +285,13 @@ namespace ResetDesktopConnector.Tests
             var readOnly = Path.Combine(home.Database, "store.db");
             File.WriteAllText(readOnly, "x");
             File.SetAttributes(readOnly, FileAttributes.ReadOnly);
-            _services.GetRequiredService<ICometRegistry>().SetCometWorkspacePaths(new[] { home.Workspace });
+            var registry = _services.GetRequiredService<ICometRegistry>();
+            var workspaces = registry.GetCometWorkspacePaths().ToList();
+            registry.SetCometWorkspacePaths(new[] { home.Workspace });
+            _cleanUp.Add(() => registry.SetCometWorkspacePaths(workspaces));
+            _cleanUp.Add(() => Registry.CurrentUser.DeleteSubKeyTree(home.OurShellKey, false));
+            _cleanUp.Add(() => Registry.CurrentUser.DeleteSubKeyTree(home.ForeignShellKey, false));
+            _cleanUp.Add(() => StorageProviderSyncRootManager.GetCurrentSyncRoots().Where(r => r.Id == home.OurSyncRoot || r.Id == home.ForeignSyncRoot).ToList().ForEach(r => StorageProviderSyncRootManager.Unregister(r.Id)));
             Registry.CurrentUser.CreateSubKey(home.OurShellKey).SetValue("", "Fusion");
             Registry.CurrentUser.CreateSubKey(home.ForeignShellKey).SetValue("", "Another Drive");
             StorageProviderSyncRootManager.Register(new StorageProviderSyncRootInfo { Id = home.OurSyncRoot });
