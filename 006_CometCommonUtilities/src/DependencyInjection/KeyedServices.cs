@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Comet.Common.Utilities.DependencyInjection
 {
@@ -123,5 +124,7 @@ namespace Comet.Common.Utilities.DependencyInjection
 			: base(CreateServiceFunc(provider))
 		{
 		}
+
+		static Func<T> CreateServiceFunc(IServiceProvider provider) => () => provider.GetRequiredService<T>();
 	}
 }
