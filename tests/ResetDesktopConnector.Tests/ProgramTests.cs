@@ -191,6 +191,7 @@ namespace ResetDesktopConnector.Tests
             Assert.False(Directory.Exists(home.UserSettings));
             Assert.True(Directory.Exists(home.Kept));
             Assert.Null(Registry.CurrentUser.OpenSubKey(home.OurShellKey));
+            Assert.Null(Registry.CurrentUser.OpenSubKey(home.OurShellClass));
             Assert.NotNull(Registry.CurrentUser.OpenSubKey(home.ForeignShellKey));
             var syncRoots = StorageProviderSyncRootManager.GetCurrentSyncRoots().Select(s => s.Id).ToList();
             Assert.DoesNotContain(home.OurSyncRoot, syncRoots, StringComparer.OrdinalIgnoreCase);
@@ -263,6 +264,7 @@ namespace ResetDesktopConnector.Tests
         private PreparedHome PrepareHome()
         {
             var id = Guid.NewGuid().ToString("N");
+            var shellId = "{" + Guid.NewGuid() + "}";
             var data = Path.Combine(_local, "Autodesk");
             var home = new PreparedHome
             {
@@ -273,7 +275,8 @@ namespace ResetDesktopConnector.Tests
                 Instance = Path.Combine(data, "Desktop Connector", "v3"),
                 Kept = Path.Combine(data, "Desktop Connector", "v3a"),
                 UserSettings = Path.Combine(data, "DesktopConnector.Applicat_Url_abc"),
-                OurShellKey = @"Software\Microsoft\Windows\CurrentVersion\Explorer\MyComputer\NameSpace\{" + Guid.NewGuid() + "}",
+                OurShellKey = @"Software\Microsoft\Windows\CurrentVersion\Explorer\MyComputer\NameSpace\" + shellId,
+                OurShellClass = @"Software\Classes\CLSID\" + shellId,
                 ForeignShellKey = @"Software\Microsoft\Windows\CurrentVersion\Explorer\MyComputer\NameSpace\{" + Guid.NewGuid() + "}",
                 OurSyncRoot = "DesktopConnector!S-1-5-21!" + id,
                 ForeignSyncRoot = "OtherProvider!S-1-5-21!" + id,
@@ -290,9 +293,11 @@ namespace ResetDesktopConnector.Tests
             registry.SetCometWorkspacePaths(new[] { home.Workspace });
             _cleanUp.Add(() => registry.SetCometWorkspacePaths(workspaces));
             _cleanUp.Add(() => Registry.CurrentUser.DeleteSubKeyTree(home.OurShellKey, false));
+            _cleanUp.Add(() => Registry.CurrentUser.DeleteSubKeyTree(home.OurShellClass, false));
             _cleanUp.Add(() => Registry.CurrentUser.DeleteSubKeyTree(home.ForeignShellKey, false));
             _cleanUp.Add(() => StorageProviderSyncRootManager.GetCurrentSyncRoots().Where(r => r.Id == home.OurSyncRoot || r.Id == home.ForeignSyncRoot).ToList().ForEach(r => StorageProviderSyncRootManager.Unregister(r.Id)));
             Registry.CurrentUser.CreateSubKey(home.OurShellKey).SetValue("", "Fusion");
+            Registry.CurrentUser.CreateSubKey(home.OurShellClass).SetValue("", "Cloud folder");
             Registry.CurrentUser.CreateSubKey(home.ForeignShellKey).SetValue("", "Another Drive");
             StorageProviderSyncRootManager.Register(new StorageProviderSyncRootInfo { Id = home.OurSyncRoot });
             StorageProviderSyncRootManager.Register(new StorageProviderSyncRootInfo { Id = home.ForeignSyncRoot });
@@ -322,7 +327,7 @@ namespace ResetDesktopConnector.Tests
         private sealed class PreparedHome
         {
             public string Workspace, DefaultWorkspace, Database, RenamedDatabase, Instance, Kept, UserSettings;
-            public string OurShellKey, ForeignShellKey, OurSyncRoot, ForeignSyncRoot;
+            public string OurShellKey, OurShellClass, ForeignShellKey, OurSyncRoot, ForeignSyncRoot;
         }
 
         private sealed class RecordingAnalytics : IAnalytics
