@@ -138,6 +138,18 @@ namespace ResetDesktopConnector.Tests
         }
 
         [Fact]
+        public void AccessSecurityAndIOErrorsGetTheGenericMessageAndOthersNone()
+        {
+            var messaging = new ResetMessaging(new KeyConsole());
+            var generic = "Access to a file or registry key was denied or failed. Close Desktop Connector and try again, or run the reset as administrator.";
+
+            Assert.Equal(generic, messaging.GetResetExceptionMessage(new UnauthorizedAccessException()));
+            Assert.Equal(generic, messaging.GetResetExceptionMessage(new System.Security.SecurityException()));
+            Assert.Equal(generic, messaging.GetResetExceptionMessage(new DirectoryNotFoundException()));
+            Assert.Null(messaging.GetResetExceptionMessage(new InvalidOperationException()));
+        }
+
+        [Fact]
         public void HelpFlagOpensTheLocalizedHelpAddress()
         {
             var processes = new RecordingProcessMethods();
