@@ -66,9 +66,8 @@ namespace Autodesk.Common.IO
 			{
 				foreach (var subDirectory in subDirectories)
 				{
-					if (okToDeleteFilter != null && okToDeleteFilter(subDirectory, filesNotDeleted, callbackData) == DeleteFilterResult.Skip)
+					if (IsSkipped(subDirectory, okToDeleteFilter, callbackData, filesNotDeleted))
 					{
-						filesNotDeleted.Add(subDirectory);
 						allRemoved = false;
 						continue;
 					}
@@ -83,7 +82,7 @@ namespace Autodesk.Common.IO
 
 			if (!contentsOnly)
 			{
-				if (allRemoved && filesNotDeleted.Contains(path) == false)
+				if (allRemoved && !filesNotDeleted.Contains(path))
 				{
 					DeleteEntry(path, null, callbackData, filesNotDeleted, logger, () =>
 					{
@@ -115,9 +114,8 @@ namespace Autodesk.Common.IO
 		static bool DeleteEntry(string path, Func<string, HashSet<string>, object, DeleteFilterResult> okToDeleteFilter,
 			object callbackData, HashSet<string> filesNotDeleted, ILogger logger, Action delete)
 		{
-			if (okToDeleteFilter != null && okToDeleteFilter(path, filesNotDeleted, callbackData) == DeleteFilterResult.Skip)
+			if (IsSkipped(path, okToDeleteFilter, callbackData, filesNotDeleted))
 			{
-				filesNotDeleted.Add(path);
 				return false;
 			}
 			try
@@ -133,7 +131,21 @@ namespace Autodesk.Common.IO
 			}
 		}
 
-		static void ClearReadOnly(string path)
+		/// <summary>
+		/// True, with the path recorded as not deleted, when the filter says to keep it.
+		/// </summary>
+		static bool IsSkipped(string path, Func<string, HashSet<string>, object, DeleteFilterResult> okToDeleteFilter,
+			object callbackData, HashSet<string> filesNotDeleted)
+		{
+			if (okToDeleteFilter == null || okToDeleteFilter(path, filesNotDeleted, callbackData) != DeleteFilterResult.Skip)
+			{
+				return false;
+			}
+			filesNotDeleted.Add(path);
+			return true;
+		}
+
+		internal static void ClearReadOnly(string path)
 		{
 			var attributes = System.IO.File.GetAttributes(path);
 			if (attributes.HasFlag(FileAttributes.ReadOnly))

@@ -29,7 +29,7 @@ namespace Autodesk.Common.IO
 			{
 				if (System.IO.File.Exists(path))
 				{
-					System.IO.File.SetAttributes(path, System.IO.File.GetAttributes(path) & ~FileAttributes.ReadOnly);
+					Directory.ClearReadOnly(path);
 					System.IO.File.Delete(path);
 				}
 				return true;
