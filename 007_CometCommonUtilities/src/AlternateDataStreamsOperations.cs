@@ -36,7 +36,7 @@ namespace Comet.Common.Utilities
 			{
 				// FileShare.None keeps other readers and writers out while the stream is written.
 				// OpenOrCreate adds the named stream when the file does not have it yet.
-				using (FileStream adsStream = CreateFileStream(adsPath, FileAccess.Write, FileMode.OpenOrCreate, FileShare.None))
+				using (FileStream adsStream = CreateFileStream(adsPath.Value, FileAccess.Write, FileMode.OpenOrCreate, FileShare.None))
 				using (StreamWriter streamWriter = new StreamWriter(adsStream))
 				{
 					// WriteLine appends a line terminator, so ReadFromAdsStream returns the
@@ -90,7 +90,7 @@ namespace Comet.Common.Utilities
 				// FileMode.Open fails when the file has no such stream, which arrives here as an
 				// IOException and yields null. Disposing the reader also closes the FileStream and
 				// its handle.
-				using (StreamReader streamReader = new StreamReader(CreateFileStream(adsPath, FileAccess.Read, FileMode.Open, FileShare.Read)))
+				using (StreamReader streamReader = new StreamReader(CreateFileStream(adsPath.Value, FileAccess.Read, FileMode.Open, FileShare.Read)))
 					return streamReader.ReadToEnd();
 			}
 			catch (ArgumentException)

@@ -40,7 +40,7 @@ namespace Comet.Common.Utilities
 		/// <returns>The current process Id</returns>
 		public static int GetCurrentProcessId()
 		{
-			using Process currentProcess = Process.GetCurrentProcess();
+			using System.Diagnostics.Process currentProcess = System.Diagnostics.Process.GetCurrentProcess();
 			// The Process object is disposed once the Id has been read.
 			return currentProcess.Id;
 		}

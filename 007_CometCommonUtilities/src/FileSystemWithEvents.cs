@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
-using Autodesk.Common.IO.Directory;
+using static Autodesk.Common.IO.Directory;
 using Autodesk.Extensions;
 using Comet.Common.Contracts.FileSystem.Virtual;
 using Comet.Common.Contracts.Interfaces;
@@ -34,13 +34,13 @@ namespace Comet.Common.Utilities
             {
                 // Raised before the delete, so if a handler throws, the directory is not deleted
                 // and the failure event still fires.
-                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(path, WorkspaceActivityEventType.Deleted));
+                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(path, WorkspaceActivityEventType.Delete));
 
                 _fileSystem.DirectoryDelete(path, recursive);
             }
             catch
             {
-                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(path, WorkspaceActivityEventType.Deleted));
+                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(path, WorkspaceActivityEventType.Delete));
 
                 // A bare throw rethrows the original exception with its stack trace after the
                 // failure events have run.
@@ -52,13 +52,13 @@ namespace Comet.Common.Utilities
         {
             try
             {
-                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(path, WorkspaceActivityEventType.Deleted));
+                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(path, WorkspaceActivityEventType.Delete));
 
                 _fileSystem.DeleteDirectoryWithReadOnlyFiles(path, recursive, contentsOnly, okToDeleteFilter, callbackData, filesNotDeleted);
             }
             catch
             {
-                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(path, WorkspaceActivityEventType.Deleted));
+                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(path, WorkspaceActivityEventType.Delete));
 
                 throw;
             }
@@ -72,15 +72,15 @@ namespace Comet.Common.Utilities
 
             try
             {
-                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(path, WorkspaceActivityEventType.Deleted));
-                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(directory, WorkspaceActivityEventType.Modified));
+                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(path, WorkspaceActivityEventType.Delete));
+                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(directory, WorkspaceActivityEventType.Update));
 
                 _fileSystem.FileSafeDelete(path, sendToRecycleBin);
             }
             catch
             {
-                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(path, WorkspaceActivityEventType.Deleted));
-                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(directory, WorkspaceActivityEventType.Modified));
+                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(path, WorkspaceActivityEventType.Delete));
+                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(directory, WorkspaceActivityEventType.Update));
 
                 throw;
             }
@@ -95,11 +95,11 @@ namespace Comet.Common.Utilities
             // folders modified, then target modified.
             try
             {
-                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(from, WorkspaceActivityEventType.Deleted));
-                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(to, WorkspaceActivityEventType.Created));
-                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(fromDirectory, WorkspaceActivityEventType.Modified));
-                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(toDirectory, WorkspaceActivityEventType.Modified));
-                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(to, WorkspaceActivityEventType.Modified));
+                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(from, WorkspaceActivityEventType.Delete));
+                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(to, WorkspaceActivityEventType.Create));
+                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(fromDirectory, WorkspaceActivityEventType.Update));
+                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(toDirectory, WorkspaceActivityEventType.Update));
+                FileSystemOperationInitiated?.Invoke(this, new FileSystemPathEventArgs(to, WorkspaceActivityEventType.Update));
 
                 _fileSystem.KernelMoveFile(from, to);
             }
@@ -107,11 +107,11 @@ namespace Comet.Common.Utilities
             {
                 // The failure events repeat the initiated list in the same order, so listeners can
                 // match each announcement, including ones whose initiated event was never raised.
-                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(from, WorkspaceActivityEventType.Deleted));
-                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(to, WorkspaceActivityEventType.Created));
-                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(fromDirectory, WorkspaceActivityEventType.Modified));
-                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(toDirectory, WorkspaceActivityEventType.Modified));
-                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(to, WorkspaceActivityEventType.Modified));
+                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(from, WorkspaceActivityEventType.Delete));
+                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(to, WorkspaceActivityEventType.Create));
+                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(fromDirectory, WorkspaceActivityEventType.Update));
+                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(toDirectory, WorkspaceActivityEventType.Update));
+                FileSystemOperationFailed?.Invoke(this, new FileSystemPathEventArgs(to, WorkspaceActivityEventType.Update));
 
                 throw;
             }

@@ -1,5 +1,3 @@
-using Autodesk.Common.Services;
-
 namespace Comet.Common.Contracts.Interfaces
 {
     /// <summary>

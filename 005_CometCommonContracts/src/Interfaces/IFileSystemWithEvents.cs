@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Autodesk.Common.IO;
-using Autodesk.Common.IO.Directory;
+using static Autodesk.Common.IO.Directory;
 using JetBrains.Annotations;
 
 namespace Comet.Common.Contracts.Interfaces

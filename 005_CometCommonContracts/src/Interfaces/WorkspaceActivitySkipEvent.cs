@@ -1,7 +1,6 @@
 using System;
 using Autodesk.Common.IO;
 using Autodesk.Extensions;
-using Autodesk.Extensions.Comparison;
 using Comet.Common.Contracts.FileSystem.Virtual;
 using JetBrains.Annotations;
 
@@ -17,7 +16,7 @@ namespace Comet.Common.Contracts.Interfaces
         {
             // Casting to string allows an empty or whitespace path to be rejected as well as a
             // null one.
-            Check.IsNotNullOrWhitespace((string)fullPath, nameof(fullPath));
+            Check.IsNotNullOrWhitespace(fullPath?.Value, nameof(fullPath));
 
             Path = fullPath;
             EventType = eventType;
@@ -48,7 +47,7 @@ namespace Comet.Common.Contracts.Interfaces
         /// </summary>
         public override int GetHashCode()
         {
-            return HashCodeHelper.GetHashCode(Path, EventType);
+            return (Path, EventType).GetHashCode();
         }
     }
 }

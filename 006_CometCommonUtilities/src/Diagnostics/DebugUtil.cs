@@ -59,7 +59,7 @@ namespace Comet.Common.Utilities.Diagnostics
 				.Replace("\r", "&echo.");
 
 			var args = "/c \"@(echo " + messageEscaped + ")|@msg * " + timeoutArg + "\"";
-			Process.Start("cmd", args);
+			System.Diagnostics.Process.Start("cmd", args);
 		}
 
 		private static string EscapeForCommandLine(string s)

@@ -189,7 +189,7 @@ namespace Comet.Common.Utilities.Exceptions
         {
             // The true passed here is a dummy return value, needed only to reuse the generic
             // overload.
-            IgnoreExceptions(action.ToFunc(), shouldIgnoreException, true);
+            IgnoreExceptions(() => { action(); return true; }, shouldIgnoreException, true);
         }
 
         public static T IgnoreExceptions<T>(Func<T> func, Func<Exception, bool> shouldIgnoreException, T defaultReturnValue)

@@ -84,10 +84,10 @@ namespace Comet.Common.Utilities.Exceptions
             ErrorCode = errorCode;
             ErrorSource = errorSource;
             AnalyticsMessage = analyticsMessage;
-            // Constructors that take no retry argument default to ContinueProcessing and the
-            // default retry interval.
-            Retry = RetryOption.ContinueProcessing;
-            RetryInterval = RetryInterval.UseDefaultRetryInterval;
+            // Constructors that take no retry argument default to None and the
+            // Normal retry interval.
+            Retry = RetryOption.None;
+            RetryInterval = RetryInterval.Normal;
             SeverityLevel = severityLevel;
         }
 
@@ -96,12 +96,12 @@ namespace Comet.Common.Utilities.Exceptions
         /// settings take the defaults.
         /// </summary>
         public ExpectedException(string message, Exception innerException, string errorSource, string errorCode, string analyticsMessage, SeverityLevel severityLevel = SeverityLevel.Error)
-            : this(message, RetryOption.ContinueProcessing, innerException, errorSource, errorCode, analyticsMessage, severityLevel)
+            : this(message, RetryOption.None, innerException, errorSource, errorCode, analyticsMessage, severityLevel)
         {
         }
 
         public ExpectedException(string message, RetryOption retry, Exception innerException, string errorSource, string errorCode, string analyticsMessage, SeverityLevel severityLevel = SeverityLevel.Error)
-            : this(message, retry, RetryInterval.UseDefaultRetryInterval, innerException, errorSource, errorCode, analyticsMessage, severityLevel)
+            : this(message, retry, RetryInterval.Normal, innerException, errorSource, errorCode, analyticsMessage, severityLevel)
         {
         }
 

@@ -36,7 +36,7 @@ namespace Comet.Common.Utilities.Exceptions
 			HttpResponseInfo responseInfo,
 			Exception innerException,
 			string message)
-			: base(message, responseInfo.Retry, innerException, GetErrorSource(responseInfo), responseInfo.ErrorCode)
+			: base(message, responseInfo.Retry, innerException, GetErrorSource(responseInfo), responseInfo.ErrorCode, null)
 		{
 			HttpRequest = requestInfo.HttpRequest;
 			Service = requestInfo.Service;

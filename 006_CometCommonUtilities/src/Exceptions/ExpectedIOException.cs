@@ -17,7 +17,7 @@ namespace Comet.Common.Utilities.Exceptions
 			Exception innerException,
 			string message,
 			string analyticsMessage = null)
-			: this(errorCode, RetryOption.DoNotRetry, innerException, message, analyticsMessage)
+			: this(errorCode, RetryOption.None, innerException, message, analyticsMessage)
 		{
 			// The chained constructor already sets this, so the assignment here repeats it.
 			StrongErrorCode = errorCode;

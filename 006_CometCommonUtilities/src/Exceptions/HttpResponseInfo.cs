@@ -44,7 +44,7 @@ namespace Comet.Common.Utilities.Exceptions
 		public static HttpResponseInfo FromResponseError(string errorCode, string httpResponse, string internalErrorCode)
 		{
 			// Only response errors pass the internal code, so a 409 request error always falls to
-			// NeedsManualRepair.
+			// Manual.
 			var retryOption = GetRetryBasedOnCode(errorCode, internalErrorCode);
 			return new HttpResponseInfo(HttpErrorType.ResponseError, errorCode, httpResponse, internalErrorCode, retryOption);
 		}
@@ -110,14 +110,14 @@ namespace Comet.Common.Utilities.Exceptions
 			// is never treated as safe to drop.
 			if (string.IsNullOrEmpty(codeAsString))
 			{
-				return RetryOption.NeedsManualRepair;
+				return RetryOption.Manual;
 			}
 
 			if (!int.TryParse(codeAsString, out var code))
 			{
 				//We couldn't parse the error code as an int. This scenario occurs when we have an exception
 				//that doesn't involve an http response code.
-				return RetryOption.NeedsManualRepair;
+				return RetryOption.Manual;
 			}
 
 			// A caller may pass null explicitly, and that would break ToUpper below.
@@ -142,12 +142,12 @@ namespace Comet.Common.Utilities.Exceptions
 				case 413:
 				case 414:
 				case 415:
-					return RetryOption.DoNotRetry;
+					return RetryOption.None;
 				// A conflict can be either retryable or not, so the internal code decides.
 				case 409:
 					return GetRetryBasedOnInternalErrorCode(internalErrorCode);
 				default:
-					return RetryOption.NeedsManualRepair;
+					return RetryOption.Manual;
 			}
 		}
 
@@ -162,10 +162,10 @@ namespace Comet.Common.Utilities.Exceptions
 			if (internalErrorCodeUpper == "CONTAINER_CHILD_NAME_EXISTS" ||
 				internalErrorCodeUpper == "FSTORE_STORAGE_URN_IN_USE")
 			{
-				return RetryOption.DoNotRetry;
+				return RetryOption.None;
 			}
 
-			return RetryOption.NeedsManualRepair;
+			return RetryOption.Manual;
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace Comet.Common.Utilities.IO
 		{
 			// Grants FullControl to Authenticated Users on this one file only. No inheritance
 			// flags are set, so nothing else is affected.
-			var configFileSecurity = System.IO.File.GetAccessControl(file);
+			var configFileSecurity = System.IO.File.GetAccessControl(file.Value);
 			var rule = new FileSystemAccessRule(
 				new SecurityIdentifier(WellKnownSidType.AuthenticatedUserSid, null),
 				FileSystemRights.FullControl,
@@ -45,11 +45,11 @@ namespace Comet.Common.Utilities.IO
 		{
 			try
 			{
-				System.IO.File.SetAccessControl(file, configFileSecurity);
+				System.IO.File.SetAccessControl(file.Value, configFileSecurity);
 			}
 			catch (UnauthorizedAccessException e)
 			{
-				logger?.Log(LogType.Warning, null, null, e, "Unable to set access control on file {Filename}", file.Value);
+				logger?.Log(LogType.Warn, null, null, e, "Unable to set access control on file {Filename}", file.Value);
 			}
 		}
 	}

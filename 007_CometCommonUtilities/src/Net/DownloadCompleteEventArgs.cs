@@ -8,12 +8,12 @@ namespace Comet.Common.Utilities.Net
 	public class DownloadCompleteEventArgs : EventArgs
 	{
 		/// <summary>
-		/// The source is NetworkLocation only when there are contents. Otherwise it is the enum's
+		/// The source is PublicLocation only when there are contents. Otherwise it is the enum's
 		/// default value.
 		/// </summary>
 		internal DownloadCompleteEventArgs(DownloadedFileInformation downloadResult, bool hasChanged)
 			: this(downloadResult.FileContents, hasChanged, 
-			!string.IsNullOrEmpty(downloadResult.FileContents) ? FileContentSource.NetworkLocation : default(FileContentSource),
+			!string.IsNullOrEmpty(downloadResult.FileContents) ? FileContentSource.PublicLocation : default(FileContentSource),
 			downloadResult.Result, downloadResult.Error)
 		{
 

@@ -5,7 +5,6 @@ using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Windows.Threading;
-using Autodesk.Common.Configuration;
 using Comet.Common.Utilities.Configuration;
 using Comet.Common.Utilities.Dialogs;
 
@@ -22,7 +21,7 @@ namespace Comet.Common.Utilities.Net
 		private static bool isProxySet = false;
 
 		/// <summary>
-		/// Guards only the Custom branch's swap of the global default proxy and its flag.
+		/// Guards only the Manual branch's swap of the global default proxy and its flag.
 		/// </summary>
 		private static readonly object proxyLockObject = new object();
 
@@ -43,12 +42,12 @@ namespace Comet.Common.Utilities.Net
 		/// </summary>
 		/// <param name="mainDispatcher">The main dispatcher of the application in which this method has been called.</param>
 		/// <param name="proxyType">The type of proxy to use</param>
-		/// <param name="host">The domain name or IP address of the proxy server. Only required if proxyType is Custom</param>
-		/// <param name="port">The port number of the proxy server. Only required if proxyType is Custom</param>
+		/// <param name="host">The domain name or IP address of the proxy server. Only required if proxyType is Manual</param>
+		/// <param name="port">The port number of the proxy server. Only required if proxyType is Manual</param>
 		[SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope", Justification = "The HttpClient doesn't own the handler.")]
 		public static void InitializeProxy(Dispatcher mainDispatcher, ProxyType proxyType, string host, int port)
 		{
-			// Recorded before validation, so it keeps the requested values even if the Custom
+			// Recorded before validation, so it keeps the requested values even if the Manual
 			// checks below throw.
 			ProxyConfiguration = new ProxyConfiguration(proxyType, host, port);
 
@@ -62,7 +61,7 @@ namespace Comet.Common.Utilities.Net
 				WebRequest.DefaultWebProxy = new WebProxy();
 				isProxySet = true;
 			}
-			else if (proxyType == ProxyType.Custom)
+			else if (proxyType == ProxyType.Manual)
 			{
 				if (string.IsNullOrEmpty(host))
 				{
@@ -83,7 +82,7 @@ namespace Comet.Common.Utilities.Net
 					isProxySet = true;
 				}
 			}
-			else if (proxyType == ProxyType.System)
+			else if (proxyType == ProxyType.Windows)
 			{
 				// By setting the proxy to the system default before capturing the proxy host,
 				// we're forcing that non-local machine URLs will have a route to something

@@ -127,7 +127,7 @@ namespace ResetDesktopConnector.Reset
                 if (expectedExceptionMessage != null)
                 {
                     _utilityAnalytics.RecordResetExpectedFailure(ex, currentStep);
-                    throw new ExpectedException(expectedExceptionMessage, ex);
+                    throw new Exceptions.ExpectedException(expectedExceptionMessage, ex);
                 }
 
                 _utilityAnalytics.RecordResetUnexpectedFailure(ex, currentStep);

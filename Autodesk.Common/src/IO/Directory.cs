@@ -19,6 +19,11 @@ namespace Autodesk.Common.IO
 			Skip,
 		}
 
+		/// <summary>
+		/// The folder of the program's entry assembly.
+		/// </summary>
+		public static string AssemblyDirectory => Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
+
 		public static void DeleteDirectoryWithReadOnlyFiles(string path, bool recursive)
 		{
 			var filesNotDeleted = new HashSet<string>();

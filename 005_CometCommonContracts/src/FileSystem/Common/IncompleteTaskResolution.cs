@@ -6,7 +6,6 @@ namespace Comet.Common.Contracts.FileSystem.Common
     /// This resolution determines what operation to perform when an incomplete task is detected (for example, when
     /// an upload or download had been interrupted).
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public enum IncompleteTaskResolution
     {
         /// <summary>Unknown resolution - indicates a programming error</summary>
