@@ -40,6 +40,12 @@ namespace Comet.Common.Utilities.Resource {
             }
         }
         
+        public static string ExitMenuText {
+            get {
+                return ResourceManager.GetString("ExitMenuText", resourceCulture);
+            }
+        }
+        
         public static string FileSizeGigabyte {
             get {
                 return ResourceManager.GetString("FileSizeGigabyte", resourceCulture);
@@ -55,6 +61,12 @@ namespace Comet.Common.Utilities.Resource {
         public static string FileSizeMegabyte {
             get {
                 return ResourceManager.GetString("FileSizeMegabyte", resourceCulture);
+            }
+        }
+        
+        public static string Starting {
+            get {
+                return ResourceManager.GetString("Starting", resourceCulture);
             }
         }
         

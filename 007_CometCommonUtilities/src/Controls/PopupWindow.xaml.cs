@@ -1,6 +1,6 @@
 using Autodesk.Common.Windows;
 using Autodesk.Common.Windows.Controls;
-using Autodesk.Common.Windows.Win32.NativeMethods;
+using static Autodesk.Common.Windows.Win32.NativeMethods;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -216,7 +216,7 @@ namespace Comet.Common.Utilities.Controls
             // Unlike the other marshalled members, this blocks until the menu has been rebuilt.
             if (this._dispatcher != null && !this._dispatcher.CheckAccess())
             {
-                this._dispatcher.Invoke(() => this.UpdateMenuItems(menuItems));
+                this._dispatcher.Invoke(DispatcherPriority.Send, new Action(() => this.UpdateMenuItems(menuItems)));
                 return;
             }
 
@@ -454,7 +454,7 @@ namespace Comet.Common.Utilities.Controls
         private void ShowBalloonAction(int timeout, string title, string message, ToolTipIcon iconType)
         {
             Action displayBalloon =
-                () => this._notificationIcon.ShowBalloonTip(timeout, title, message, iconType);
+                () => this._notificationIcon.ShowBalloonTip(timeout, title, message, (System.Windows.Forms.ToolTipIcon)iconType);
 
             // The balloon is shown with the default icon. Any other icon is swapped out for the
             // call.
