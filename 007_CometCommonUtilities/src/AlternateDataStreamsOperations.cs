@@ -35,8 +35,8 @@ namespace Comet.Common.Utilities
 			try
 			{
 				// FileShare.None keeps other readers and writers out while the stream is written.
-				// OpenOrCreate adds the named stream when the file does not have it yet.
-				using (FileStream adsStream = CreateFileStream(adsPath.Value, FileAccess.Write, FileMode.OpenOrCreate, FileShare.None))
+				// Create adds the named stream when the file does not have it yet, and empties it when it does.
+				using (FileStream adsStream = CreateFileStream(adsPath.Value, FileAccess.Write, FileMode.Create, FileShare.None))
 				using (StreamWriter streamWriter = new StreamWriter(adsStream))
 				{
 					// WriteLine appends a line terminator, so ReadFromAdsStream returns the

@@ -106,7 +106,7 @@ namespace Comet.Common.Utilities
 		public IEnumerable<string> GetDirectories(string path, string searchPattern, SearchOption searchOption)
 		{
 			var directoryInfo = new DirectoryInfo(path);
-			var dirs = directoryInfo.GetDirectories("*", SearchOption.AllDirectories);
+			var dirs = directoryInfo.GetDirectories(searchPattern, searchOption);
 
 			return dirs.ToPaths();
 		}

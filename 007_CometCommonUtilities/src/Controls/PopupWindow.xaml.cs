@@ -277,15 +277,12 @@ namespace Comet.Common.Utilities.Controls
 
         private void UpdateTip(MessageData md)
         {
-            // The enqueue runs on a pool thread, so the caller never blocks on _lock.
-            _ = Task.Factory.StartNew(() =>
+            // The enqueue runs on the caller's thread, so requests are queued in the order made.
+            lock (_lock)
             {
-                lock (_lock)
-                {
-                    this._messageDataEventQueue.Enqueue(md);
-                    this._processMessageDataEvent_AutoResetEvent.Set();
-                }
-            });
+                this._messageDataEventQueue.Enqueue(md);
+                this._processMessageDataEvent_AutoResetEvent.Set();
+            }
         }
         private void UpdateTipInternal(MessageData md)
         {
@@ -298,6 +295,11 @@ namespace Comet.Common.Utilities.Controls
 
         private void UpdateTipInternalAction(MessageData md)
         {
+            // A postponed removal can arrive after the window closed and disposed its events.
+            if (this._disposed)
+            {
+                return;
+            }
             if (md.IsAdd)
             {
                 this._messageDict.Add(md);

@@ -190,8 +190,9 @@ namespace Comet.Common.Utilities.Controls
             }
 
             // Only touches the text if the removed tip is the one shown. It then falls back to the
-            // newest remaining tip, or to just the default message.
-            if (this.TrayTooltip.StartsWith(tipData.TipMessage, StringComparison.OrdinalIgnoreCase))
+            // newest remaining tip, or to just the default message. The text holds at most 127
+            // characters, so a longer tip is compared by its first 127.
+            if (this.TrayTooltip.StartsWith(tipData.TipMessage.Substring(0, Math.Min(127, tipData.TipMessage.Length)), StringComparison.OrdinalIgnoreCase))
             {
                 var text = string.Empty;
                 if (this._tipDataQueue.Any())
@@ -587,6 +588,8 @@ namespace Comet.Common.Utilities.Controls
             this._tooltipIconCopy?.Dispose();
             // Disposes the current icon copy or the default icon, whichever it holds.
             this._originalIconAndTooltip?.Dispose();
+            // The default icon too, once IconAndTooltip has replaced it.
+            this._defaultNotifyIcon.Dispose();
 
             this._tooltipWindow = null;
             this._tooltipIconCopy = null;

@@ -19,12 +19,12 @@ namespace Comet.Common.Utilities.IO
 		/// <param name="logger">The logger.</param>
 		public static void AllowAllUsersWriteAccessToFile(FilePath file, ILogger logger)
 		{
-			// Grants FullControl to Authenticated Users on this one file only. No inheritance
+			// Grants Modify (read, write and delete) to Authenticated Users on this one file only. No inheritance
 			// flags are set, so nothing else is affected.
 			var configFileSecurity = System.IO.File.GetAccessControl(file.Value);
 			var rule = new FileSystemAccessRule(
 				new SecurityIdentifier(WellKnownSidType.AuthenticatedUserSid, null),
-				FileSystemRights.FullControl,
+				FileSystemRights.Modify,
 				InheritanceFlags.None,
 				PropagationFlags.NoPropagateInherit,
 				AccessControlType.Allow);

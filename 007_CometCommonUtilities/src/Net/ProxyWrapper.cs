@@ -167,7 +167,7 @@ namespace Comet.Common.Utilities.Net
 			var handler = new HttpClientHandler { Proxy = WebRequest.DefaultWebProxy };
 
 			// _timeout is in seconds, e.g. 30 gives a TimeSpan of 00:00:30.
-			var client = new HttpClient(handler) { Timeout = new TimeSpan(0, 0, 0, _timeout) };
+			using var client = new HttpClient(handler) { Timeout = new TimeSpan(0, 0, 0, _timeout) };
 
 			var result = await client.GetAsync(uri).ConfigureAwait(continueOnCapturedContext: false);
 

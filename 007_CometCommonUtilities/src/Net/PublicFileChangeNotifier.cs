@@ -166,7 +166,14 @@ namespace Comet.Common.Utilities.Net
 			}
 
 			//restart the timer
-			_updateTimer?.Change((int)_updateInterval.TotalMilliseconds, -1);
+			try
+			{
+				_updateTimer?.Change((int)_updateInterval.TotalMilliseconds, -1);
+			}
+			catch (ObjectDisposedException)
+			{
+				//disposed from another thread while this check ran
+			}
 		}
 
 		private DownloadCompleteEventArgs CheckForUpdate()

@@ -60,7 +60,7 @@ namespace Comet.Common.Utilities.Net
 			{
 				if (UriOfFileToDownload.IsFile)
 				{
-					return RetrieveFromLocalFile(UriOfFileToDownload.OriginalString);
+					return RetrieveFromLocalFile(UriOfFileToDownload.LocalPath);
 				}
 				else
 				{
@@ -106,7 +106,7 @@ namespace Comet.Common.Utilities.Net
 			var uriUnique = new Uri(GetUniqueUrl(uri.OriginalString));
 			// Runs on the thread pool and blocks for the result, so a caller on the UI thread does
 			// not wait on its own context.
-			var response = Task.Run(() => _proxyDownloader.DownloadAsync(uriUnique)).GetSynchronousResult();
+			using var response = Task.Run(() => _proxyDownloader.DownloadAsync(uriUnique)).GetSynchronousResult();
 
 			if (response.IsSuccessStatusCode)
 			{

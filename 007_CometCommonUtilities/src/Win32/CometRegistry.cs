@@ -33,12 +33,16 @@ namespace Comet.Common.Utilities.Win32
 		{
 			// A missing value, or one of another kind such as a single string, reads as an empty
 			// array.
-			get => CometCurrentUserKey.GetValue(WorkspaceKey) as string[] ?? [];
+			get
+			{
+				using var key = CometCurrentUserKey;
+				return key.GetValue(WorkspaceKey) as string[] ?? [];
+			}
 			set
 			{
 				// The list is written under both keys, but only the first key is read back.
-				CometCurrentUserKey.SetValue(WorkspaceKey, value, RegistryValueKind.MultiString);
-				AutodeskDriveCurrentUserKey.SetValue(WorkspaceKey, value, RegistryValueKind.MultiString);
+				using (var key = CometCurrentUserKey) key.SetValue(WorkspaceKey, value, RegistryValueKind.MultiString);
+				using (var key = AutodeskDriveCurrentUserKey) key.SetValue(WorkspaceKey, value, RegistryValueKind.MultiString);
 			}
 		}
 

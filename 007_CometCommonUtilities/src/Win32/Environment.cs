@@ -30,9 +30,10 @@ namespace Comet.Common.Utilities.Win32
 			return OS.IsWindowsServer();
 		}
 
-		private static readonly bool s_osVersionValidated = GetIsValidOsVersion();
-
 		private static readonly bool s_isWindowsServer = GetIsWindowsServer();
+
+		// Initialized after s_isWindowsServer, which the validation reads.
+		private static readonly bool s_osVersionValidated = GetIsValidOsVersion();
 
 		/// <summary>
 		/// Gets the current machine's OS version is considered a Windows Server 
@@ -88,7 +89,7 @@ namespace Comet.Common.Utilities.Win32
 			try
 			{
 				// The key is opened read-only. A missing key gives an empty string.
-				RegistryKey pKey = Registry.LocalMachine.OpenSubKey(path);
+				using RegistryKey pKey = Registry.LocalMachine.OpenSubKey(path);
 
 				if (pKey == null) return "";
 
