@@ -10,7 +10,7 @@ using System.Net.Sockets;
 
 namespace System.Management
 {
-	public class ManagementObject
+	public class ManagementObject : IDisposable
 	{
 		readonly IDictionary<string, object> _properties;
 
@@ -20,9 +20,13 @@ namespace System.Management
 		}
 
 		public object this[string propertyName] => _properties[propertyName];
+
+		public void Dispose()
+		{
+		}
 	}
 
-	public sealed class ManagementObjectCollection : IEnumerable<ManagementObject>
+	public sealed class ManagementObjectCollection : IEnumerable<ManagementObject>, IDisposable
 	{
 		readonly IReadOnlyList<ManagementObject> _objects;
 
@@ -36,9 +40,13 @@ namespace System.Management
 		public IEnumerator<ManagementObject> GetEnumerator() => _objects.GetEnumerator();
 
 		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+		public void Dispose()
+		{
+		}
 	}
 
-	public sealed class ManagementClass
+	public sealed class ManagementClass : IDisposable
 	{
 		const string NetworkAdapterConfiguration = "Win32_NetworkAdapterConfiguration";
 		readonly string _path;
@@ -73,6 +81,10 @@ namespace System.Management
 					});
 				})
 				.ToList());
+		}
+
+		public void Dispose()
+		{
 		}
 	}
 

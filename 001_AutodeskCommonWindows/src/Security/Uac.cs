@@ -186,9 +186,8 @@ namespace Autodesk.Common.Windows.Security
                     }
                 }
 
-                // The WindowsIdentity is not disposed here, and it is used only for the role check
-                // below.
-                var identity = new WindowsIdentity(filteredTokenHandle.DangerousGetHandle());
+                // The WindowsIdentity is used only for the role check below, and disposed after it.
+                using var identity = new WindowsIdentity(filteredTokenHandle.DangerousGetHandle());
                 var principal = new WindowsPrincipal(identity);
 
                 admin = principal.IsInRole(WindowsBuiltInRole.Administrator);

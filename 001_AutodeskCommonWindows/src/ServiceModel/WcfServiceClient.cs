@@ -73,7 +73,8 @@ namespace Autodesk.Common.Windows.ServiceModel
             {
                 // The channel is rebuilt from the existing factory, because the factory is created
                 // only once. A retry therefore still uses the binding and Endpoint captured on
-                // first use.
+                // first use. The failed channel is aborted first.
+                (m_wedgeServiceImpl as ICommunicationObject)?.Abort();
                 m_wedgeServiceImpl = SetUpClientChannelFactory();
 
                 var rest = await TrySendMessageToReceptionSerivceAsync(webServiceMethod);
@@ -161,10 +162,9 @@ namespace Autodesk.Common.Windows.ServiceModel
             }
 
             await Task.Factory.FromAsync(m_factory.BeginClose, m_factory.EndClose, null);
-            // Nulling the factory lets a later ExecuteMethodAsync build a new one.
-            // m_wedgeServiceImpl is not cleared, however, so that later call reuses the old
-            // channel until it fails with EndpointNotFoundException.
+            // Nulling the factory and its channel lets a later ExecuteMethodAsync build new ones.
             m_factory = null;
+            m_wedgeServiceImpl = default(T);
         }
 
         /// <summary>
@@ -179,6 +179,7 @@ namespace Autodesk.Common.Windows.ServiceModel
             {
                 m_factory.Close();
                 m_factory = null;
+                m_wedgeServiceImpl = default(T);
             }
         }
     }

@@ -70,8 +70,12 @@ namespace Autodesk.Common.Windows.ServiceModel
             for (var uriIndex = 0; uriIndex < uriCandidates.Count; ++uriIndex)
             {
                 // A fresh host is built on each pass, because a host whose endpoint setup or open
-                // failed is not reused. The host from a failed attempt is not closed before it is
+                // failed is not reused. The host from a failed attempt is aborted before it is
                 // replaced.
+                if (uriIndex > 0)
+                {
+                    m_serviceHost.Abort();
+                }
                 m_serviceHost = new ServiceHost(m_singletonInstance);
 
                 // Try to set a shorter timeout for closing... because why not.
@@ -179,7 +183,15 @@ namespace Autodesk.Common.Windows.ServiceModel
         {
             if (m_serviceHost != null)
             {
-                m_serviceHost.Close();
+                // A host whose open failed is faulted, and Close would throw on it.
+                if (m_serviceHost.State == CommunicationState.Faulted)
+                {
+                    m_serviceHost.Abort();
+                }
+                else
+                {
+                    m_serviceHost.Close();
+                }
                 // Clearing the field makes a second Dispose or StopAsync a no-op.
                 m_serviceHost = null;
             }

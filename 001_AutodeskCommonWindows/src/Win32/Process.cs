@@ -33,13 +33,20 @@ namespace Autodesk.Common.Windows.Win32
                     dwSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(typeof(ModuleEntry32)),
                 };
 
-                // The snapshot handle is not closed on any path, so each call leaves it open.
-                if (!NativeMethods.Process.Module32First(ss, ref managedModule))
+                try
                 {
-                    return null;
-                }
+                    if (!NativeMethods.Process.Module32First(ss, ref managedModule))
+                    {
+                        return null;
+                    }
 
-                return managedModule;
+                    return managedModule;
+                }
+                finally
+                {
+                    // The snapshot handle is closed on every path.
+                    NativeMethods.Process.CloseHandle(ss);
+                }
             }
         }
     }

@@ -12,13 +12,14 @@ namespace Autodesk.Common.Windows.Win32
             public static void RefreshDrives()
             {
                 IntPtr pidl;
-                // The ID list from this call is never freed, so each call leaves it allocated.
+                // The ID list from this call is freed once the notification is sent.
                 int shhresult = NativeMethods.Shell.SHGetSpecialFolderLocation(IntPtr.Zero, WindowsConstants.SpecialFolderId.MyComputer, out pidl);
 
                 // Negative HRESULTs mean failure, in which case no notification is sent.
                 if (shhresult >= 0)
                 {
                     NativeMethods.Shell.SHChangeNotify(WindowsConstants.ShellChangeNotifyEvent.UpdateDirectory, WindowsConstants.ShellChangeNotifyFlags.IdList, pidl, IntPtr.Zero);
+                    Marshal.FreeCoTaskMem(pidl);
                 }
             }
 

@@ -42,7 +42,7 @@ namespace Autodesk.Common.Windows.Win32
                     NativeMethods.Threading.GetWindowThreadProcessId(windowHandle, out hostProcessId);
                     // Throws ArgumentException if the owning process has exited between the two
                     // calls.
-                    System.Diagnostics.Process hostProcess = System.Diagnostics.Process.GetProcessById((int)hostProcessId);
+                    using System.Diagnostics.Process hostProcess = System.Diagnostics.Process.GetProcessById((int)hostProcessId);
 
                     // MainWindowHandle is zero when the process has no visible main window.
                     parentDialogHwnd = hostProcess.MainWindowHandle;

@@ -71,8 +71,9 @@ namespace Autodesk.Common.Windows.Win32
             public static Rectangle GetWindowRect(IntPtr windowHandle)
             {
                 WindowsStructs.WINDOWINFO windowInfo = new WindowsStructs.WINDOWINFO();
-                // cbSize is left at zero here, unlike the other callers of GetWindowInfo. If the
-                // call fails, the result is an empty rectangle at the origin.
+                // cbSize must be set, as for the other callers of GetWindowInfo. If the call
+                // fails, the result is an empty rectangle at the origin.
+                windowInfo.cbSize = (uint)Marshal.SizeOf(windowInfo);
                 NativeMethods.Windows.GetWindowInfo(windowHandle, ref windowInfo);
                 Rectangle windowRect = new Rectangle(windowInfo.rcWindow.Left, windowInfo.rcWindow.Top, windowInfo.rcWindow.Width, windowInfo.rcWindow.Height);
                 return windowRect;

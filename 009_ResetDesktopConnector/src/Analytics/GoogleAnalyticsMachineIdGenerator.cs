@@ -42,8 +42,8 @@ namespace ResetDesktopConnector.Analytics
         /// </summary>
         private string GetMACAddress()
         {
-            var oMc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-            var colMoc = oMc.GetInstances();
+            using var oMc = new ManagementClass("Win32_NetworkAdapterConfiguration");
+            using var colMoc = oMc.GetInstances();
             string macAddress = "unknown";
             foreach (var item in colMoc)
             {
@@ -51,6 +51,7 @@ namespace ResetDesktopConnector.Analytics
                 {
                     macAddress = item["MacAddress"].ToString();
                 }
+                item.Dispose();
             }
             return macAddress;
         }

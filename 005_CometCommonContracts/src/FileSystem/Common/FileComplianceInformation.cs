@@ -60,11 +60,11 @@ namespace Comet.Common.Contracts.FileSystem.Common
         {
             var jObject = JObject.Load(reader);
 
-            // A missing property yields null here, and that case maps to Unknown rather than
-            // throwing.
+            // A missing property yields null here, and that case, like a JSON null, maps to
+            // Unknown rather than throwing.
             JToken? status = jObject[nameof(FileComplianceInformation.ComplianceStatus)];
 
-            return status == null
+            return status == null || status.Type == JTokenType.Null
                 ? new(FileComplianceStatus.Unknown)
                 : new(status.ToObject<FileComplianceStatus>());
         }

@@ -32,10 +32,10 @@ namespace Comet.Common.Utils
                     else
                         throw new InvalidOperationException("unidentifiable type");
                 }
+                // Reached only when the type is already cached, since a new entry returns above.
+                // The read stays inside the lock, so it never meets another thread's write.
+                return (T)_instanceMap[typeof(T)];
             }
-            // Reached only when the type is already cached, since a new entry returns from inside
-            // the lock.
-            return (T)_instanceMap[typeof(T)];
         }
     }
 }
