@@ -118,7 +118,7 @@ namespace Comet.Common.Utilities
                 // The thread has to call Run (and thus, block) after adding the token to our dictionary,
                 // otherwise the appropriate result (may) never exist in the dictionary, and trying to
                 // lock it always fails.
-                if (Task.Run(() => Run(token)).Wait(millisecondsTimeout) &&
+                if (Task.Run(() => Run(token)).Wait(_millisecondsTimeout + millisecondsTimeout) &&
                     token.Wait(millisecondsTimeout) &&
                     _results.ContainsKey(token) &&
                     _results.TryRemove(token, out TResult result))
@@ -127,7 +127,8 @@ namespace Comet.Common.Utilities
                 }
 
                 // Reached when the batch task, the handle wait or the result lookup fails. The
-                // timeout applies to each of the first two stages separately.
+                // timeout applies to each of the first two stages separately, the first also
+                // getting the constructor's timeout, which Run waits before it invokes.
                 throw new InvalidOperationException();
             }
         }

@@ -1,6 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using Comet.Common.Utilities;
+using Comet.Common.Utilities.Collections;
+using Comet.Common.Utilities.Exceptions;
 using Xunit;
 
 namespace ResetDesktopConnector.Tests
@@ -27,6 +33,39 @@ namespace ResetDesktopConnector.Tests
             {
                 Directory.Delete(root, true);
             }
+        }
+
+        [Fact]
+        public void ALoneCallerGetsItsResultAfterTheBatchWindow()
+        {
+            var batcher = new CallBatcher<int, int>(arguments => arguments.Select(a => a * 2), 300);
+
+            Assert.Equal(6, batcher.Call(3, 200));
+        }
+
+        [Fact]
+        public void AnHttpExceptionKeepsItsErrorTypeThroughSerialization()
+        {
+            var exception = new ExpectedHttpException(new HttpRequestInfo("GET", "service", null), HttpResponseInfo.FromRequestError("7"), null, "message");
+            var formatter = new BinaryFormatter();
+            using var stream = new MemoryStream();
+
+            formatter.Serialize(stream, exception);
+            stream.Position = 0;
+
+            Assert.Equal(HttpErrorType.RequestError, ((ExpectedHttpException)formatter.Deserialize(stream)).HttpErrorType);
+        }
+
+        [Fact]
+        public void AddingARangeRaisesCountAndIndexerChanges()
+        {
+            var collection = new ExtendedObservableCollection<int>();
+            var changed = new List<string>();
+            ((INotifyPropertyChanged)collection).PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+
+            collection.AddRange(new[] { 1, 2 });
+
+            Assert.Equal(new[] { "Count", "Item[]" }, changed);
         }
     }
 }

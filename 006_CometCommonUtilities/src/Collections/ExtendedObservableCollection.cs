@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.ComponentModel;
 
 namespace Comet.Common.Utilities.Collections
 {
@@ -71,7 +72,9 @@ namespace Comet.Common.Utilities.Collections
                 Items.Add(item);
             }
 
-            // Raised even when items was empty. Count and indexer PropertyChanged are not raised.
+            // Raised even when items was empty, after the Count and indexer PropertyChanged.
+            OnPropertyChanged(new PropertyChangedEventArgs(nameof(Count)));
+            OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 

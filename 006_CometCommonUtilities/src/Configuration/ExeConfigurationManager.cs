@@ -57,10 +57,10 @@ namespace Comet.Common.Utilities.Configuration
                     throw new InvalidOperationException("Can only assign the host execution path once.");
                 }
 
+                // Opens the configuration for the given exe. A bad path throws here, before
+                // _HostExePath is set, so a later assignment may retry.
+                _configuration = ConfigurationManager.OpenExeConfiguration(value);
                 _HostExePath = value;
-                // Opens the configuration for the given exe. A bad path throws here, after
-                // _HostExePath is already set, which blocks any retry.
-                _configuration = ConfigurationManager.OpenExeConfiguration(_HostExePath);
             }
         }
 
@@ -238,8 +238,13 @@ namespace Comet.Common.Utilities.Configuration
         {
             var result = GetExpandedPathFromAppSetting(keyName, expansions: null, createPath: createPath);
 
-            // An empty result (missing or blank key) falls back to defaultValue. Directory
-            // creation has already run by this point if it was requested.
+            // An empty result (missing or blank key) falls back to defaultValue, whose directory is
+            // then created if that was requested.
+            if (string.IsNullOrEmpty(result) && createPath && !string.IsNullOrWhiteSpace(defaultValue))
+            {
+                CreatePathForConfigurationSetting(defaultValue);
+            }
+
             return !string.IsNullOrEmpty(result) ? result : defaultValue;
         }
 

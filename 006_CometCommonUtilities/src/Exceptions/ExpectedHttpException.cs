@@ -68,6 +68,7 @@ namespace Comet.Common.Utilities.Exceptions
 			HttpResponse = TryGetString(info, "HttpResponse") ?? string.Empty;
 			InternalErrorCode = TryGetString(info, "InternalErrorCode") ?? string.Empty;
 			Service = TryGetString(info, "Service") ?? string.Empty;
+			HttpErrorType = Enum.TryParse(TryGetString(info, "HttpErrorType"), out HttpErrorType errorType) ? errorType : default;
 		}
 
 		private static string TryGetString(SerializationInfo info, string key)
@@ -93,6 +94,7 @@ namespace Comet.Common.Utilities.Exceptions
 			info.AddValue("HttpResponse", HttpResponse);
 			info.AddValue("InternalErrorCode", InternalErrorCode);
 			info.AddValue("Service", Service);
+			info.AddValue("HttpErrorType", HttpErrorType.ToString());
 		}
 
 		public string HttpRequest { get; }

@@ -277,8 +277,9 @@ namespace Comet.Common.Utilities.ExtensionMethods
             analyticsEvent.CustomMetrics[AnalyticsCustomMetrics.Value] =
                 openOrSaveSuccessAnalyticsDto.TotalTransferSize;
 
-            // The success metrics only reach the send if the event above ends up in GaEvent. This
-            // call creates or fills that event and sends it.
+            // The event above becomes the DTO's GaEvent, so the send below fills it and sends it
+            // with the success metrics.
+            openOrSaveSuccessAnalyticsDto.OpenOrSaveAnalyticsDto.UpdateAnalyticsEvent(analyticsEvent);
             SendOpenOrSaveAnalytic(analytics, openOrSaveSuccessAnalyticsDto.OpenOrSaveAnalyticsDto);
         }
 

@@ -212,6 +212,8 @@ namespace Comet.Common.Utilities.ExtensionMethods
             // Larger aggregated sizes.
             gaEvent.CustomMetrics[AnalyticsCustomMetrics.FileTransferUploadSelectedSize] = openOrSaveSuccessAnalyticsDto.TotalTransferSize;
 
+            // The event becomes the DTO's GaEvent, which SendOpenOrSaveAnalytic fills and sends.
+            openOrSaveSuccessAnalyticsDto.OpenOrSaveAnalyticsDto.UpdateAnalyticsEvent(gaEvent);
             SendOpenOrSaveAnalytic(analytics, openOrSaveSuccessAnalyticsDto.OpenOrSaveAnalyticsDto);
         }
 

@@ -31,14 +31,14 @@ namespace Comet.Common.Utilities.ExtensionMethods
         }
 
         /// <summary>
-        /// Scans every entry, so the cost grows with the entry count. Names match
-        /// case-insensitively, unlike GetString, which looks a name up exactly.
+        /// Scans every entry, so the cost grows with the entry count. Names match exactly, as
+        /// GetString looks them up.
         /// </summary>
         public static bool HasValue(this SerializationInfo info, string property)
         {
             foreach (SerializationEntry entry in info)
             {
-                if (entry.Name.Equals(property, System.StringComparison.OrdinalIgnoreCase))
+                if (entry.Name.Equals(property, System.StringComparison.Ordinal))
                 {
                     return true;
                 }

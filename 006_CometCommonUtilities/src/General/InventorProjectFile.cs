@@ -92,9 +92,8 @@ namespace Comet.Common.Utilities.General
             using var stream = new StreamReader(Assembly.GetExecutingAssembly()
                 .GetManifestResourceStream(embeddedResourcePath));
 
-            // Every %WORKSPACE% token is replaced with the raw workspace text, with no XML
-            // escaping.
-            var fileContent = stream.ReadToEnd().Replace("%WORKSPACE%", workspaceLocation);
+            // Every %WORKSPACE% token is replaced with the workspace text, escaped for XML.
+            var fileContent = stream.ReadToEnd().Replace("%WORKSPACE%", System.Security.SecurityElement.Escape(workspaceLocation));
             return fileContent;
         }
     }

@@ -113,6 +113,9 @@ namespace Comet.Common.Utilities.IO
             Justification = "Reviewed. Suppression is OK here.")]
         private Boolean _disposed;
 
+        /// <summary>Released at Dispose, so the token no longer holds this instance.</summary>
+        private CancellationTokenRegistration _cancellationRegistration;
+
         /// <summary>Initializes a new instance and starts the overlapped operation</summary>
         /// <param name="safeFileHandle">The safe file handle.</param>
         /// <param name="overlappedFunc">The overlapped function.</param>
@@ -227,6 +230,7 @@ namespace Comet.Common.Utilities.IO
                 return;
             }
             _disposed = true;
+            _cancellationRegistration.Dispose();
 
             if (_nativeOverlapped != null)
             {
@@ -289,7 +293,7 @@ namespace Comet.Common.Utilities.IO
                 case ErrorIOPending:
                 {
                     // Register for cancellation if the operation still did not complete so it can now allow cancellation
-                    _cancellationToken.Register(OnCancel);
+                    _cancellationRegistration = _cancellationToken.Register(OnCancel);
 
                     break;
                 }
@@ -309,6 +313,11 @@ namespace Comet.Common.Utilities.IO
                         // rethrowing.
                         resultFromOverlappedOperation.ThrowIfFailed();
                     }
+                    else if (resultFromOverlappedOperation.Failed)
+                    {
+                        // A call that fails at once queues no completion, so the task faults here.
+                        SetTaskExceptionCode(errorCode);
+                    }
 
                     break;
                 }
@@ -325,7 +334,7 @@ namespace Comet.Common.Utilities.IO
             {
                 case 0:
                 {
-                    _tcs.SetResult(true);
+                    _tcs.TrySetResult(true);
 
                     break;
                 }
@@ -333,7 +342,7 @@ namespace Comet.Common.Utilities.IO
                 // cancelling it.
                 case ErrorOperationAborted when _cancellationToken.IsCancellationRequested:
                 {
-                    _tcs.SetCanceled();
+                    _tcs.TrySetCanceled();
 
                     break;
                 }

@@ -20,8 +20,9 @@ namespace Comet.Common.Utilities.IO
         {
             bool FirstIsDescendantOfSecond(FolderPath first, FolderPath second)
             {
-                // A plain prefix test, so C:\ab counts as under C:\a.
-                return first.Value.StartsWith(second.Value, StringComparison.OrdinalIgnoreCase);
+                // The prefix must end at a separator, so C:\ab does not count as under C:\a.
+                return first.Value.Equals(second.Value, StringComparison.OrdinalIgnoreCase)
+                    || first.Value.StartsWith(second.Value.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
             }
 
             return GetIntermediateFoldersHelper(startingFolderPath, endingDescendantFolderPath,

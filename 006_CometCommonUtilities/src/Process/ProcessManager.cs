@@ -64,7 +64,7 @@ namespace Comet.Common.Utilities.Process
                 if (!added)
                 {
                     //check if the expectation is wrong
-                    if (newProcData.Exited && Remove(processId))
+                    if (addedProcData.Exited && Remove(processId))
                     {
                         added = _procId_to_procData.TryAdd(processId, newProcData);
                     }
@@ -316,7 +316,7 @@ namespace Comet.Common.Utilities.Process
                 }
                 // A failure at any step keeps the values already set and passes the exception to
                 // InitializeData.
-                parentProcessId = Processes.GetParentProcessId(Process.GetProcessById(procId));
+                parentProcessId = Processes.GetParentProcessId(procObj);
             }
             catch (Exception e)
             {

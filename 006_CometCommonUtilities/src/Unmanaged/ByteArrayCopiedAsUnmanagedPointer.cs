@@ -31,8 +31,16 @@ namespace Comet.Common.Utilities.Unmanaged
             Marshal.FreeCoTaskMem(Pointer);
         }
 
+        private bool _disposed;
+
         public void Dispose()
         {
+            // Frees the block once, however often Dispose is called.
+            if (_disposed)
+            {
+                return;
+            }
+            _disposed = true;
             FreeMemory();
         }
     }
