@@ -11,9 +11,7 @@ namespace Autodesk.Common.Windows.Win32
             /// </summary>
             public static string GetProcessFirstModuleName(int processId)
             {
-                ModuleEntry32? module = GetFirstModule(processId);
-
-                return module?.szModule;
+                return GetFirstModule(processId)?.szModule;
             }
 
             private static ModuleEntry32? GetFirstModule(int processId)

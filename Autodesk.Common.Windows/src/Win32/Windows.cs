@@ -75,8 +75,7 @@ namespace Autodesk.Common.Windows.Win32
                 // fails, the result is an empty rectangle at the origin.
                 windowInfo.cbSize = (uint)Marshal.SizeOf(windowInfo);
                 NativeMethods.Windows.GetWindowInfo(windowHandle, ref windowInfo);
-                Rectangle windowRect = new Rectangle(windowInfo.rcWindow.Left, windowInfo.rcWindow.Top, windowInfo.rcWindow.Width, windowInfo.rcWindow.Height);
-                return windowRect;
+                return new Rectangle(windowInfo.rcWindow.Left, windowInfo.rcWindow.Top, windowInfo.rcWindow.Width, windowInfo.rcWindow.Height);
             }
 
             /// <summary>
@@ -90,10 +89,9 @@ namespace Autodesk.Common.Windows.Win32
 
                 if (NativeMethods.Windows.IsWindow(windowHandle))
                 {
-                    IntPtr tmpWindow = windowHandle;
                     // The walk starts at the window itself, so a resizable window returns its own
                     // handle.
-                    for (IntPtr hwnd = tmpWindow; hwnd != IntPtr.Zero; hwnd = NativeMethods.Windows.GetParent(hwnd))
+                    for (IntPtr hwnd = windowHandle; hwnd != IntPtr.Zero; hwnd = NativeMethods.Windows.GetParent(hwnd))
                     {
                         WindowsStructs.WINDOWINFO info = new WindowsStructs.WINDOWINFO();
                         info.cbSize = (uint)Marshal.SizeOf(info);

@@ -13,18 +13,18 @@ namespace Autodesk.Common.Windows.Win32
             /// </summary>
             internal static void AttachedThreadInputAction(Action action)
             {
-                uint foregroundThreadId = 0;
+                uint foregroundProcessId = 0;
                 // GetWindowThreadProcessId returns the thread id and puts the process id in the
-                // out value, so foregroundProcessId actually holds a thread id despite its name.
-                uint foregroundProcessId = NativeMethods.Threading.GetWindowThreadProcessId(NativeMethods.Windows.GetForegroundWindow(), out foregroundThreadId);
+                // out value.
+                uint foregroundThreadId = NativeMethods.Threading.GetWindowThreadProcessId(NativeMethods.Windows.GetForegroundWindow(), out foregroundProcessId);
                 uint currentAppThreadId = NativeMethods.Threading.GetCurrentThreadId();
 
-                if (foregroundProcessId != currentAppThreadId)
+                if (foregroundThreadId != currentAppThreadId)
                 {
-                    bool success = NativeMethods.Threading.AttachThreadInput(foregroundProcessId, currentAppThreadId, true);
+                    bool success = NativeMethods.Threading.AttachThreadInput(foregroundThreadId, currentAppThreadId, true);
                     action();
                     if (success)
-                        NativeMethods.Threading.AttachThreadInput(foregroundProcessId, currentAppThreadId, false);
+                        NativeMethods.Threading.AttachThreadInput(foregroundThreadId, currentAppThreadId, false);
                 }
                 else
                 {

@@ -77,14 +77,14 @@ namespace Autodesk.Common.Windows.ServiceModel
                 (m_wedgeServiceImpl as ICommunicationObject)?.Abort();
                 m_wedgeServiceImpl = SetUpClientChannelFactory();
 
-                var rest = await TrySendMessageToReceptionSerivceAsync(webServiceMethod);
-                if (!rest.Item1)
+                var second = await TrySendMessageToReceptionSerivceAsync(webServiceMethod);
+                if (!second.Item1)
                 {
                     // This is the second failure. The first failure's exception is discarded.
-                    throw rest.Item3;
+                    throw second.Item3;
                 }
 
-                return rest.Item2;
+                return second.Item2;
             }
 
             return first.Item2;
@@ -144,8 +144,7 @@ namespace Autodesk.Common.Windows.ServiceModel
                 m_factory = new ChannelFactory<T>(binding, endpoint);
             }
 
-            var result = m_factory.CreateChannel();
-            return result;
+            return m_factory.CreateChannel();
         }
 
         /// <summary>
