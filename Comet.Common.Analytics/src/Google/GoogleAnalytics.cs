@@ -121,18 +121,17 @@ namespace Comet.Common.Analytics.Google
 
             // Only the values are URL-encoded. The keys are fixed literals or built from integers,
             // so they need no encoding.
-            IEnumerable<string> outputStrings = parameters.Select(c => c.Key + "=" + HttpUtility.UrlEncode(c.Value));
-            return string.Join("&", outputStrings);
+            return string.Join("&", parameters.Select(c => c.Key + "=" + HttpUtility.UrlEncode(c.Value)));
         }
 
-        private async Task SendEventAsync(IEnumerable<AnalyticsEvent> analyticsEvent)
+        private async Task SendEventAsync(IEnumerable<AnalyticsEvent> analyticsEvents)
         {
             StringBuilder sb = new StringBuilder();
             // Each event becomes one line of the batch body. The order of the lines follows the
             // order of the events.
-            analyticsEvent.ForEach(e => sb.AppendLine(BuildQueryString(e)));
+            analyticsEvents.ForEach(e => sb.AppendLine(BuildQueryString(e)));
 
-            var events = analyticsEvent.Select(e => e.Category + "/" + e.Action).Distinct().ToArray();
+            var events = analyticsEvents.Select(e => e.Category + "/" + e.Action).Distinct().ToArray();
             // The log names the single category/action shared by all events in the batch, or
             // "Multiple" when they differ.
             var eventType = events.Length == 1 ? events[0] : "Multiple";

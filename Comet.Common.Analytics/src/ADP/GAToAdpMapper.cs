@@ -114,8 +114,7 @@ namespace Comet.Common.Analytics.ADP
 
             // The performance log measures only WaypointReached. A null logger gives a null that
             // using accepts.
-            var performanceWatch = _logger?.CreatePerformanceLog(performanceLogType, null, logProps, logMsg);
-            using (performanceWatch)
+            using (_logger?.CreatePerformanceLog(performanceLogType, null, logProps, logMsg))
             {
                 AdpAnalytics.WaypointReached(waypoint);
             }
@@ -195,10 +194,10 @@ namespace Comet.Common.Analytics.ADP
         /// Both exclude flags default to false, and no caller here sets them, so every label,
         /// dimension and metric is added.
         /// </summary>
-        private void AddComponentAnalyticsEventProps(AnalyticsEvent analyticsEvent, IAdpAnalyticsWaypoint waypoint, bool excludeContentProps = false, bool excludeOpeartionProps = false)
+        private void AddComponentAnalyticsEventProps(AnalyticsEvent analyticsEvent, IAdpAnalyticsWaypoint waypoint, bool excludeContentProps = false, bool excludeOperationProps = false)
         {
             ///ADDING ANALYTICS PROPS TO WAYPOINT
-            var AnalyticsEventProps = new List<KeyValuePair<string, string>>
+            var analyticsEventProps = new List<KeyValuePair<string, string>>
             {
                 new KeyValuePair<string, string>("AE.Category", analyticsEvent.Category),
                 new KeyValuePair<string, string>("AE.Action", analyticsEvent.Action),
@@ -206,9 +205,9 @@ namespace Comet.Common.Analytics.ADP
                 new KeyValuePair<string, string>("AE.NonInteractiveEvent",  Convert.ToString(analyticsEvent.NonInteractiveEvent, CultureInfo.InvariantCulture))
             };
 
-            if (!excludeOpeartionProps)
+            if (!excludeOperationProps)
             {
-                AnalyticsEventProps.Add(new KeyValuePair<string, string>("AE.Label", analyticsEvent.Label));
+                analyticsEventProps.Add(new KeyValuePair<string, string>("AE.Label", analyticsEvent.Label));
             }
 
             foreach (var customDimension in analyticsEvent.CustomDimensions)
@@ -217,7 +216,7 @@ namespace Comet.Common.Analytics.ADP
                 // A dimension whose key name matches a ContentFacetConstants field is skipped only
                 // when excludeContentProps is set.
                 if (excludeContentProps && _contentPropertyInfo != null && _contentPropertyInfo.ContainsKey(key)) continue;
-                AnalyticsEventProps.Add(new KeyValuePair<string, string>($"AE.ED.{key}", customDimension.Value));
+                analyticsEventProps.Add(new KeyValuePair<string, string>($"AE.ED.{key}", customDimension.Value));
             }
 
             foreach (var customMetric in analyticsEvent.CustomMetrics)
@@ -227,10 +226,10 @@ namespace Comet.Common.Analytics.ADP
 
                 // Invariant culture keeps the metric text the same regardless of the machine's
                 // locale.
-                AnalyticsEventProps.Add(new KeyValuePair<string, string>($"AE.EM.{key}", Convert.ToString(customMetric.Value, CultureInfo.InvariantCulture)));
+                analyticsEventProps.Add(new KeyValuePair<string, string>($"AE.EM.{key}", Convert.ToString(customMetric.Value, CultureInfo.InvariantCulture)));
             }
 
-            waypoint.AddState("AE.AnalyticsEventInfo", AnalyticsEventProps);
+            waypoint.AddState("AE.AnalyticsEventInfo", analyticsEventProps);
         }
     }
 }
