@@ -67,11 +67,11 @@ namespace Comet.Common.Contracts.Currency
                 ErrorCode = innerException.Data[CodeKey] as string;
 
                 if (innerException.Data.Contains(AllowAutoRetryKey) &&
-                    innerException.Data[AllowAutoRetryKey] is bool aa)
+                    innerException.Data[AllowAutoRetryKey] is bool allowAutoRetry)
                 {
                     // Without this key the flag stays false, so automatic retry is allowed only by
                     // an explicit true.
-                    ErrorAllowAutoRetry = aa;
+                    ErrorAllowAutoRetry = allowAutoRetry;
                 }
 
                 HelpLink = innerException.HelpLink;

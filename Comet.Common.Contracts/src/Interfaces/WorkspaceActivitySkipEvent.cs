@@ -14,8 +14,8 @@ namespace Comet.Common.Contracts.Interfaces
     {
         public WorkspaceActivitySkipEvent([NotNull] FileSystemPath fullPath, WorkspaceActivityEventType eventType)
         {
-            // Casting to string allows an empty or whitespace path to be rejected as well as a
-            // null one.
+            // Checking the path's value rejects an empty or whitespace path as well as a null
+            // one.
             Check.IsNotNullOrWhitespace(fullPath?.Value, nameof(fullPath));
 
             Path = fullPath;
