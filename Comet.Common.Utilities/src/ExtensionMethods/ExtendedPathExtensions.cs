@@ -71,7 +71,7 @@ namespace Comet.Common.Utilities.ExtensionMethods
         /// <returns>Returns the extended folder path.</returns>
         public static FolderPath GetExtendedFolderPath(this FolderPath folderPath)
         {
-            return new FolderPath(ConvertToExtendedPath(((FileSystemPath)folderPath).Value));
+            return new FolderPath(ConvertToExtendedPath(folderPath.Value));
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace Comet.Common.Utilities.ExtensionMethods
         /// <returns>Returns the non-extended folder path.</returns>
         public static FolderPath GetNonExtendedFolderPath(this FolderPath folderPath)
         {
-            return new FolderPath(ConvertToNonExtendedPath(((FileSystemPath)folderPath).Value));
+            return new FolderPath(ConvertToNonExtendedPath(folderPath.Value));
         }
 
         #endregion
@@ -95,7 +95,7 @@ namespace Comet.Common.Utilities.ExtensionMethods
         /// <returns>Returns the extended file path.</returns>
         public static FilePath GetExtendedFilePath(this FilePath filePath)
         {
-            return new FilePath(ConvertToExtendedPath(((FileSystemPath)filePath).Value));
+            return new FilePath(ConvertToExtendedPath(filePath.Value));
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace Comet.Common.Utilities.ExtensionMethods
         /// <returns>Returns the non-extended file path.</returns>
         public static FilePath GetNonExtendedFilePath(this FilePath filePath)
         {
-            return new FilePath(ConvertToNonExtendedPath(((FileSystemPath)filePath).Value));
+            return new FilePath(ConvertToNonExtendedPath(filePath.Value));
         }
 
         #endregion

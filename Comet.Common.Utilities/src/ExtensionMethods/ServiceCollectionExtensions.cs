@@ -71,11 +71,11 @@ namespace Comet.Common.Utilities.ExtensionMethods
         }
 
         private static IServiceCollection AddReuseImplementation<TService, TImplementation>(this IServiceCollection services,
-            Func<IServiceCollection, Func<IServiceProvider, TService>, IServiceCollection> AddMethod)
+            Func<IServiceCollection, Func<IServiceProvider, TService>, IServiceCollection> addMethod)
             where TService : class
             where TImplementation : class, TService
         {
-            return AddMethod(services, sp => sp.GetRequiredService<TImplementation>());
+            return addMethod(services, sp => sp.GetRequiredService<TImplementation>());
         }
 
         /// <summary>

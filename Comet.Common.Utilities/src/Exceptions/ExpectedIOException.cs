@@ -38,11 +38,9 @@ namespace Comet.Common.Utilities.Exceptions
 		{
 			// The base stores the code as its enum name, so it parses back here, and an
 			// unrecognised name becomes Unknown.
-			var errCode = Enum.TryParse<IOErrorCode>(ErrorCode, out var enumErrCode)
+			StrongErrorCode = Enum.TryParse<IOErrorCode>(ErrorCode, out var enumErrCode)
 				? enumErrCode
 				: IOErrorCode.Unknown;
-
-			StrongErrorCode = errCode;
 		}
 
 		public IOErrorCode StrongErrorCode { get; }

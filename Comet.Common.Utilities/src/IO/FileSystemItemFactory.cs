@@ -36,11 +36,11 @@ namespace Comet.Common.Utilities.IO
             string path = fileSystemPath.Value;
             if (fileSystem.DirectoryExists(path))
             {
-                return CreateFolderItem((fileSystemPath.Value).ToFolderPath());
+                return CreateFolderItem(path.ToFolderPath());
             }
             else if (fileSystem.FileExists(path))
             {
-                return CreateFileItem(fileSystemPath.Value.ToFilePath());
+                return CreateFileItem(path.ToFilePath());
             }
             else
             {

@@ -27,11 +27,11 @@ namespace Comet.Common.Utilities.Tasks
         /// <summary>
         /// Creates an ImmutableRefCounter object holding the given object and reference count.
         /// </summary>
-        public IImmutableRefCounter<T> CreateRefCounter<T>(T obj, int RefCount)
+        public IImmutableRefCounter<T> CreateRefCounter<T>(T obj, int refCount)
         {
             // The lock stores these counters and compares them with TryUpdate and TryRemove, so
             // each count change must produce a new stored value.
-            return new ImmutableRefCounter<T>(obj, RefCount);
+            return new ImmutableRefCounter<T>(obj, refCount);
 		}
     }
 }

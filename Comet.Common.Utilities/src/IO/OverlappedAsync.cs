@@ -385,8 +385,7 @@ namespace Comet.Common.Utilities.IO
 
         private void SetTaskExceptionCode(Int32 code)
         {
-            var val = (UInt32) code;
-            SetTaskExceptionCode(val);
+            SetTaskExceptionCode((UInt32) code);
         }
 
         /// <summary>

@@ -18,11 +18,10 @@ namespace Comet.Common.Utilities.Collections
         // Bug in Enumerable.Except: https://stackoverflow.com/a/25065364
         public static IEnumerable<TSource> ExceptOne<TSource> (this IEnumerable<TSource> first, TSource second)
         {
-            // Wraps the single item in an array so the LINQ set operation can take it.
-            var array = EnumerableUtils.ToEnumerable(second);
-            // Except is a set operation, so duplicates in first are also collapsed in the result,
-            // and it uses the default equality comparer.
-            return first.Except(array);
+            // Wraps the single item in an array so the LINQ set operation can take it. Except is a
+            // set operation, so duplicates in first are also collapsed in the result, and it uses
+            // the default equality comparer.
+            return first.Except(ToEnumerable(second));
         }
     }
 }

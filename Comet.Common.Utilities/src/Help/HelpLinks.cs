@@ -31,7 +31,7 @@ namespace Comet.Common.Utilities.Help
 
             // The language code is appended to the last path segment, for example /help/page
             // becomes /help/page-ENU.
-            uriBuilder.Path = $@"{string.Format(CultureInfo.CurrentCulture, "{0}-{1}", path, langName)}";
+            uriBuilder.Path = string.Format(CultureInfo.CurrentCulture, "{0}-{1}", path, langName);
 
             return uriBuilder.ToString();
         }

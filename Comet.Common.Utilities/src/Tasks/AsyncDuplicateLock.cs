@@ -59,12 +59,12 @@ namespace Comet.Common.Utilities.Tasks
                 {
                     IImmutableRefCounter<SemaphoreSlim> newImmutableRefCounter = immutableRefCounter.Decrement();
 
-                    bool successRemove = _concurrentDictionaryWrapper.TryUpdate(
+                    bool successUpdate = _concurrentDictionaryWrapper.TryUpdate(
                         key: key,
                         newValue: newImmutableRefCounter,
                         comparisonValue: immutableRefCounter);
 
-                    if (successRemove)
+                    if (successUpdate)
                     {
                         break;
                     }

@@ -163,7 +163,7 @@ namespace Comet.Common.Utilities.ExtensionMethods
             var fileInfo = new FileInfo(openOrSaveAnalyticsDto.AnalyticsDto.FileName);
             // Only a single-file job reports a real extension. Zero or several files report
             // ".<Multiple>".
-            string hashOrMultiple =
+            string extensionOrMultiple =
                 openOrSaveAnalyticsDto.NumberOfFiles == 1 ? fileInfo.GetAnalyticsFileExtension() : ".<Multiple>";
             string type = openOrSaveAnalyticsDto.IsSave
                 ? "FileSaveJob" +
@@ -197,7 +197,7 @@ namespace Comet.Common.Utilities.ExtensionMethods
                 openOrSaveAnalyticsDto.GaEvent.CustomDimensions[AnalyticsCustomDimensions.DesktopProduct] =
                     openOrSaveAnalyticsDto.AnalyticsDto.HostApplication;
                 openOrSaveAnalyticsDto.GaEvent.CustomDimensions[AnalyticsCustomDimensions.FileType] =
-                    hashOrMultiple;
+                    extensionOrMultiple;
                 openOrSaveAnalyticsDto.GaEvent.CustomDimensions[AnalyticsCustomDimensions.EventId] =
                     openOrSaveAnalyticsDto.Guid;
                 openOrSaveAnalyticsDto.GaEvent.CustomDimensions[AnalyticsCustomDimensions.FileNameHashed] =
@@ -293,7 +293,7 @@ namespace Comet.Common.Utilities.ExtensionMethods
             // The full ToString text, including inner exceptions and stack, goes into the
             // ExceptionMessage dimension.
             var stackTrace = exception.ToString();
-            var shortExceptionMessage = exception.GetAnalyticsLongMessage();
+            var longExceptionMessage = exception.GetAnalyticsLongMessage();
             var errorSource = "UndefinedSource";
             var errorCode = "Unknown";
 
@@ -333,7 +333,7 @@ namespace Comet.Common.Utilities.ExtensionMethods
                 : null;
 
             analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.ExceptionMessage] = stackTrace;
-            analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.ExceptionReason] = shortExceptionMessage;
+            analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.ExceptionReason] = longExceptionMessage;
             analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.ErrorSourceAndErrorCode] = errorSourceAndCode;
             analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.ExceptionService] = service;
             analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.ExceptionResourceType] = resourceType;
@@ -356,12 +356,12 @@ namespace Comet.Common.Utilities.ExtensionMethods
 
             // The label of the exception event is the exception text, which ties it to the same
             // failure as the main event.
-            string guidToConnectExceptionAnalyticsWithAnalyticsEvent = exception.ToString();
+            string exceptionText = exception.ToString();
 
             var analyticsEventForException = new AnalyticsEvent(
                 "Exceptions",
                 analyticsEvent.Action,
-                guidToConnectExceptionAnalyticsWithAnalyticsEvent);
+                exceptionText);
 
             analyticsEventForException.CustomDimensions[AnalyticsCustomDimensions.ErrorSourceAndErrorCode] =
                 analyticsEvent.CustomDimensions[AnalyticsCustomDimensions.ErrorSourceAndErrorCode];

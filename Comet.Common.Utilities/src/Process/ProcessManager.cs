@@ -18,7 +18,7 @@ namespace Comet.Common.Utilities.Process
     /// </summary>
     public sealed class ProcessManager : IProcessManager, IDisposable
     {
-        private Timer _EvaluateProcessesTimer;
+        private Timer _evaluateProcessesTimer;
         private readonly ConcurrentDictionary<int, ProcessDataInternal> _procId_to_procData = new ConcurrentDictionary<int, ProcessDataInternal>();
         private bool m_disposed;
         private long _disposedLong;
@@ -38,7 +38,7 @@ namespace Comet.Common.Utilities.Process
             WaitToRemoveExitedProcesses = waitToRemoveExitedProcesses < 0 ? 0 : waitToRemoveExitedProcesses;
             // The first evaluation runs 5000 ms after construction, then every 5000 ms on a
             // thread-pool thread, concurrently with the public methods.
-            _EvaluateProcessesTimer = new Timer(EvaluateProcesses, null, _evaluateProcessesTimerInterval, _evaluateProcessesTimerInterval);
+            _evaluateProcessesTimer = new Timer(EvaluateProcesses, null, _evaluateProcessesTimerInterval, _evaluateProcessesTimerInterval);
         }
 
         public AddResult Add(int processId)
@@ -199,15 +199,15 @@ namespace Comet.Common.Utilities.Process
             // needs checking, so a tick with none skips the snapshot.
             var possiblyExitedProcesses = _procId_to_procData.Where(x => x.Value.RequiresManualExitCheck && !x.Value.Exited);
             var currentlyRunningProcesses = new Lazy<Process[]>(Process.GetProcesses, false);
-            foreach (var prodData in possiblyExitedProcesses.Select(i => i.Value))
+            foreach (var procData in possiblyExitedProcesses.Select(i => i.Value))
             {
-                var proc = prodData.ProcessObject;
+                var proc = procData.ProcessObject;
                 if (proc != null)
                 {
                     var currentProcess = FindProcessInArray(proc, currentlyRunningProcesses.Value);
                     if (currentProcess == null)
                     {
-                        prodData.Exited = true;
+                        procData.Exited = true;
                     }
                 }
             }
@@ -340,12 +340,12 @@ namespace Comet.Common.Utilities.Process
                     {
                         // The timer is stopped before the entries are disposed, so no new
                         // evaluation starts on a half-cleared dictionary.
-                        _EvaluateProcessesTimer?.Change(Timeout.Infinite, Timeout.Infinite);
-                        _EvaluateProcessesTimer?.Dispose();
-                        _EvaluateProcessesTimer = null;
-                        foreach (var key in _procId_to_procData)
+                        _evaluateProcessesTimer?.Change(Timeout.Infinite, Timeout.Infinite);
+                        _evaluateProcessesTimer?.Dispose();
+                        _evaluateProcessesTimer = null;
+                        foreach (var entry in _procId_to_procData)
                         {
-                            key.Value.Dispose();
+                            entry.Value.Dispose();
                         }
                         _procId_to_procData.Clear();
                         // Set after cleanup, so public calls that arrive during Dispose can still

@@ -28,8 +28,7 @@ namespace Comet.Common.Utilities.ExtensionMethods
         /// <returns>The truncated <see cref="DateTime" />.</returns>
         public static DateTime TruncateToSeconds(this DateTime dateTime)
         {
-            // 1 second = 10,000,000 .net ticks.
-            return dateTime.Truncate(10000000);
+            return dateTime.Truncate(TimeSpan.TicksPerSecond);
         }
     }
 }

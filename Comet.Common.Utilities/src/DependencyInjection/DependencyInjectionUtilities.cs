@@ -33,11 +33,11 @@ namespace Comet.Common.Utilities.DependencyInjection
 		/// constructed using an activator with constructor parameters that
 		/// include two registered server types.
 		/// </summary>
-		public static Func<IServiceProvider, TService> CreateImplementationFactoryWithArgType<TService, TArgument1, TArgment2>(params object[] args) where TService : class
+		public static Func<IServiceProvider, TService> CreateImplementationFactoryWithArgType<TService, TArgument1, TArgument2>(params object[] args) where TService : class
 		{
 			// note: need to use the ActivatorUtilities chaining to ensure the container
 			//  is used since multiple registered services are in the constructor args
-			return sp => CreateInstanceWithArgTypesAndArgs<TService, TArgument1, TArgment2>(sp, args);
+			return sp => CreateInstanceWithArgTypesAndArgs<TService, TArgument1, TArgument2>(sp, args);
 		}
 
 		/// <summary>

@@ -84,9 +84,7 @@ namespace Comet.Common.Utilities.DependencyInjection
 
 			// A key whose ServiceType has no matching service throws KeyNotFoundException, and a
 			// repeated key throws ArgumentException. allPossibleKeys is not used here.
-			var keyedServicesWithServices = keyedServiceTypes.ToDictionary(ks => ks.Key, ks => servicesByType[ks.ServiceType]);
-
-			return keyedServicesWithServices;
+			return keyedServiceTypes.ToDictionary(ks => ks.Key, ks => servicesByType[ks.ServiceType]);
 		}
 
 		/// <summary>

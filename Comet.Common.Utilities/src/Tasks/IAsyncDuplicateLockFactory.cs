@@ -7,5 +7,5 @@ public interface IAsyncDuplicateLockFactory
 {
     IAsyncDuplicateLock<T> CreateAsyncDuplicateLock<T>();
 
-    IImmutableRefCounter<T> CreateRefCounter<T>(T obj, int RefCount);
+    IImmutableRefCounter<T> CreateRefCounter<T>(T obj, int refCount);
 }

@@ -22,9 +22,8 @@ namespace Comet.Common.Utilities.General
         {
             // The project file name is the hub name.
             var projectFileName = GetProjectFileName(hubName, false);
-            var workspaceLocation = hubWorkspaceRoot;
 
-            return GetOrCreateInventorProjectFile(doesItemExist, projectFileFolderName, workspaceLocation, projectFileName);
+            return GetOrCreateInventorProjectFile(doesItemExist, projectFileFolderName, hubWorkspaceRoot, projectFileName);
         }
 
         /// <summary>Gets the or create inventor project file.</summary>
@@ -93,8 +92,7 @@ namespace Comet.Common.Utilities.General
                 .GetManifestResourceStream(embeddedResourcePath));
 
             // Every %WORKSPACE% token is replaced with the workspace text, escaped for XML.
-            var fileContent = stream.ReadToEnd().Replace("%WORKSPACE%", System.Security.SecurityElement.Escape(workspaceLocation));
-            return fileContent;
+            return stream.ReadToEnd().Replace("%WORKSPACE%", System.Security.SecurityElement.Escape(workspaceLocation));
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Comet.Common.Utilities.Configuration
         /// Null until HostExePath is assigned; the setter refuses a second assignment, so this
         /// stays fixed for the life of the process.
         /// </summary>
-        private static string _HostExePath;
+        private static string _hostExePath;
         private static System.Configuration.Configuration _configuration;
 
         /// <summary>
@@ -46,21 +46,21 @@ namespace Comet.Common.Utilities.Configuration
         {
             get
             {
-                return _HostExePath;
+                return _hostExePath;
             }
             set
             {
                 // Only a non-null value counts as assigned, so assigning null first still allows
                 // one later real assignment.
-                if (_HostExePath != null)
+                if (_hostExePath != null)
                 {
                     throw new InvalidOperationException("Can only assign the host execution path once.");
                 }
 
                 // Opens the configuration for the given exe. A bad path throws here, before
-                // _HostExePath is set, so a later assignment may retry.
+                // _hostExePath is set, so a later assignment may retry.
                 _configuration = ConfigurationManager.OpenExeConfiguration(value);
-                _HostExePath = value;
+                _hostExePath = value;
             }
         }
 
@@ -73,7 +73,7 @@ namespace Comet.Common.Utilities.Configuration
         /// </summary>
         public static System.Configuration.Configuration GetHostExeCurrentConfiguration()
         {
-            return _configuration.GetNonNullOrThrow(nameof(_configuration), $"{nameof(GetHostExeCurrentConfiguration)}");
+            return _configuration.GetNonNullOrThrow(nameof(_configuration), nameof(GetHostExeCurrentConfiguration));
         }
 
         #region AppSettings
