@@ -1,6 +1,6 @@
-// Example: a tray program's part for 007's ProcessIcon. It hands ProcessIcon an INotifyIcon over
-// WinForms' NotifyIcon, one menu item, enables interaction, shows a balloon, and ends through the
-// Exit item or after a few seconds.
+// Example: a tray program's part for Comet.Common.Utilities.Windows' ProcessIcon. It hands
+// ProcessIcon an INotifyIcon over WinForms' NotifyIcon, one menu item, enables interaction, shows a
+// balloon, and ends through the Exit item or after a few seconds.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

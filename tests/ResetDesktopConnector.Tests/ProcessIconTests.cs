@@ -10,7 +10,7 @@ using Xunit;
 namespace ResetDesktopConnector.Tests
 {
     /// <summary>
-    /// 007's tray icon, handed a notify icon of the test's own as its program hands it one. Its menu
+    /// Comet.Common.Utilities.Windows' tray icon, handed a notify icon of the test's own as its program hands it one. Its menu
     /// needs an X display (Xvfb in CI).
     /// </summary>
     public class ProcessIconTests

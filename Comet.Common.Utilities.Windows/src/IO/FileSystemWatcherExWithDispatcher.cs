@@ -199,8 +199,7 @@ namespace Comet.Common.Utilities.IO
 				// when it is read below.
 				changeDispatcherStarted.WaitOne();
 
-				var initializedDispatcher = changeDispatcher.GetNonNullOrThrow(nameof(changeDispatcher), nameof(InitializeDispatcher));
-				return initializedDispatcher;
+				return changeDispatcher.GetNonNullOrThrow(nameof(changeDispatcher), nameof(InitializeDispatcher));
 			}
 		}
 

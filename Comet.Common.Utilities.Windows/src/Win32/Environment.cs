@@ -95,9 +95,7 @@ namespace Comet.Common.Utilities.Win32
 
 				// A missing value returns null here, and GetOperatingSystemFriendlyName treats
 				// null and empty alike. A non-string value fails the cast and ends in the catch.
-				var test = (string)pKey.GetValue(key);
-
-				return test;
+				return (string)pKey.GetValue(key);
 			}
 			catch (Exception)
 			{

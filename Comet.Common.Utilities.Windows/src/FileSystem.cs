@@ -99,8 +99,7 @@ namespace Comet.Common.Utilities
 		public IEnumerable<string> GetSubDirectories(string directorypath)
 		{
 			var di = new DirectoryInfo(directorypath);
-			var diSubDirs = di.GetDirectories();
-			return diSubDirs.ToPaths();
+			return di.GetDirectories().ToPaths();
 		}
 
 		public IEnumerable<string> GetDirectories(string path, string searchPattern, SearchOption searchOption)
@@ -174,10 +173,8 @@ namespace Comet.Common.Utilities
 		public bool FileRecycle(string path)
 		{
 			// This won't throw if for example the file is locked, instead it will return false.
-			bool wasFileDeleted = Autodesk.Common.IO.File.SilentRecycle(path);
-
 			// A false result means the file was not recycled; no exception is thrown.
-			return wasFileDeleted;
+			return Autodesk.Common.IO.File.SilentRecycle(path);
 		}
 
 		public void DirectoryMove(string from, string to)

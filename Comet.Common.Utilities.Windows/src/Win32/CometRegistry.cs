@@ -59,8 +59,7 @@ namespace Comet.Common.Utilities.Win32
 
 			// ToArray enumerates a lazy sequence once. MultiString then stores the array as one
 			// REG_MULTI_SZ value.
-			var result = paths.ToArray();
-			CometWorkspacePaths = result;
+			CometWorkspacePaths = paths.ToArray();
 		}
 	}
 }

@@ -41,7 +41,7 @@ namespace Comet.Common.Utilities.Controls
         /// Messages currently shown, oldest first. It is only read or changed from code run through
         /// _mainDispatcher.
         /// </summary>
-        private List<MessageData> _messageDict = new List<MessageData>();
+        private List<MessageData> _messages = new List<MessageData>();
         private readonly Thread _messageDataProcessingThread;
         private Dispatcher _mainDispatcher;
         private Action EmptyDelegate = delegate () { };
@@ -60,7 +60,7 @@ namespace Comet.Common.Utilities.Controls
         /// A removal that arrives sooner than this after its message appeared is postponed while
         /// the popup is open.
         /// </summary>
-        private readonly long _tipMinimumRequiredVisibilityMillesconds = 1000; //1 second
+        private readonly long _tipMinimumRequiredVisibilityMilliseconds = 1000; //1 second
 
         #endregion Private Fields
 
@@ -302,32 +302,32 @@ namespace Comet.Common.Utilities.Controls
             }
             if (md.IsAdd)
             {
-                this._messageDict.Add(md);
+                this._messages.Add(md);
             }
             else
             {
                 // The message may already be gone, for example after a second removal. Then
                 // nothing is removed and only the layout and text are refreshed.
-                int index = this._messageDict.IndexOf(md);
+                int index = this._messages.IndexOf(md);
                 if (index >= 0)
                 {
-                    MessageData currentMd = this._messageDict[index];
-                    long upTimeMilleseconds = currentMd.TipUpSW.ElapsedMilliseconds;
+                    MessageData currentMd = this._messages[index];
+                    long upTimeMilliseconds = currentMd.TipUpSW.ElapsedMilliseconds;
                     // The stopwatch belongs to the stored add record and starts when its add
                     // opened the popup. Example: removal after 300 ms waits 700 ms and is applied
                     // again. The message stays listed meanwhile.
-                    if (this._popup.IsOpen && upTimeMilleseconds <= _tipMinimumRequiredVisibilityMillesconds)
+                    if (this._popup.IsOpen && upTimeMilliseconds <= _tipMinimumRequiredVisibilityMilliseconds)
                     {
                         _ = Task.Factory.StartNew(() =>
                         {
-                            Thread.Sleep((int)(_tipMinimumRequiredVisibilityMillesconds - upTimeMilleseconds));
+                            Thread.Sleep((int)(_tipMinimumRequiredVisibilityMilliseconds - upTimeMilliseconds));
                             UpdateTipInternal(md);
                         });
                     }
                     else
                     {
                         currentMd.TipUpSW.Stop();
-                        this._messageDict.Remove(md);
+                        this._messages.Remove(md);
                     }
                 }
             }
@@ -395,9 +395,9 @@ namespace Comet.Common.Utilities.Controls
             // Build the newest text string
             var tipText = new StringBuilder();
             // Newest first. With messages "A" then "B", the text is "B", a line break, then "A".
-            for (var i = this._messageDict.Count - 1; i >= 0; i--)
+            for (var i = this._messages.Count - 1; i >= 0; i--)
             {
-                var messageInfo = this._messageDict[i].Message;
+                var messageInfo = this._messages[i].Message;
                 if (!string.IsNullOrEmpty(tipText.ToString()))
                 {
                     tipText.AppendLine();

@@ -85,10 +85,10 @@ namespace Comet.Common.Utilities.Controls
 
         #region Constructor
 
-        public ProcessIcon(INotifyIcon notificatinIcon, Dispatcher dispatcher, Win32Icon icon, string trayToolTip, IEnumerable<ToolStripItem> menuItems, Action<bool> clickAction)
+        public ProcessIcon(INotifyIcon notificationIcon, Dispatcher dispatcher, Win32Icon icon, string trayToolTip, IEnumerable<ToolStripItem> menuItems, Action<bool> clickAction)
         {
             Check.IsNotNull(icon, nameof(icon));
-            Check.IsNotNull(notificatinIcon, nameof(notificatinIcon));
+            Check.IsNotNull(notificationIcon, nameof(notificationIcon));
 
             this._dispatcher = dispatcher;
             // Must be set before TrayTooltip, because the TrayTooltip setter appends it.
@@ -97,7 +97,7 @@ namespace Comet.Common.Utilities.Controls
             this._defaultNotifyIcon = new Win32Icon(icon, SystemInformation.SmallIconSize);
             this._originalIconAndTooltip = new IconWithTooltip(this._defaultNotifyIcon, string.Empty);
 
-            this._notificationIcon = notificatinIcon;
+            this._notificationIcon = notificationIcon;
             this._notificationIcon.Icon = this._defaultNotifyIcon;
 
             // Leaves only the default message as the icon text.

@@ -25,28 +25,6 @@ namespace Comet.Common.Utilities.Process
 
 		// Start returns null when it reused a process (for example a document opened in a running
 		// program); that stays null.
-		static IProcess Wrap(System.Diagnostics.Process process) => process == null ? null : new ProcessWrapper(process);
-
-		sealed class ProcessWrapper : IProcess
-		{
-			readonly System.Diagnostics.Process _process;
-
-			public ProcessWrapper(System.Diagnostics.Process process)
-			{
-				_process = process;
-			}
-
-			public void Kill() => _process.Kill();
-
-			public string ProcessName => _process.ProcessName;
-
-			public nint MainWindowHandle => _process.MainWindowHandle;
-
-			public int Id => _process.Id;
-
-			public int SessionId => _process.SessionId;
-
-			public ProcessStartInfo StartInfo => _process.StartInfo;
-		}
+		static IProcess Wrap(System.Diagnostics.Process process) => process?.ToIProcess();
 	}
 }

@@ -27,11 +27,9 @@ namespace Comet.Common.Utilities
 			// Order decides precedence: a process value wins over a user value, and a user value
 			// wins over a machine value. The user and machine values are read from the registry,
 			// so a change made in the profile after launch is still seen.
-			string? result = Environment.GetEnvironmentVariable(variableName, EnvironmentVariableTarget.Process) ??
+			return Environment.GetEnvironmentVariable(variableName, EnvironmentVariableTarget.Process) ??
 				Environment.GetEnvironmentVariable(variableName, EnvironmentVariableTarget.User) ??
 				Environment.GetEnvironmentVariable(variableName, EnvironmentVariableTarget.Machine);
-
-			return result;
 		}
 
 		/// <summary>

@@ -172,8 +172,7 @@ namespace Comet.Common.Utilities.FeatureFlags
         {
             var serializedFlags = Serialize(flags);
             // The key is matched case-insensitively, so "featureflagskey" finds the same entry.
-            var additionalInstructions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "FeatureFlagsKey", serializedFlags } };
-            return additionalInstructions;
+            return new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "FeatureFlagsKey", serializedFlags } };
         }
 
         private static Dictionary<string, PropertyInfo> CreateFeatureFlagNameToPropertyInfoDictionary()

@@ -90,7 +90,7 @@ namespace Comet.Common.Utilities.Net
 				WebRequest.DefaultWebProxy = WebRequest.GetSystemWebProxy();
 
 				// Generate a random (unique) url in a known/valid TLD to attempt to force proxy detection.
-				var retV = new Uri(
+				var probeUri = new Uri(
 					string.Format(
 					CultureInfo.CurrentCulture,
 					"http://{0}.com",
@@ -98,11 +98,11 @@ namespace Comet.Common.Utilities.Net
 
 				// A URL the proxy bypasses comes back unchanged. Because the host is a fresh Guid,
 				// it cannot match a bypass entry by name.
-				var resolvedProxyUri = WebRequest.DefaultWebProxy.GetProxy(retV);
+				var resolvedProxyUri = WebRequest.DefaultWebProxy.GetProxy(probeUri);
 
 				// A different URI means a proxy was resolved, so the configuration records its
 				// host and port instead of the caller's.
-				if (resolvedProxyUri != retV)
+				if (resolvedProxyUri != probeUri)
 				{
 					//We were able to determine there is a system proxy and we are using it.
 					ProxyConfiguration = new ProxyConfiguration(proxyType, resolvedProxyUri.Host, resolvedProxyUri.Port);

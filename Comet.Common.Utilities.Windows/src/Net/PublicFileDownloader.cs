@@ -94,10 +94,7 @@ namespace Comet.Common.Utilities.Net
 
 		private DownloadedFileInformation RetrieveFromLocalFile(string filePath)
 		{
-			string fileContents;
-			fileContents = System.IO.File.ReadAllText(filePath);
-
-			return RetrieveFromMemory(fileContents);
+			return RetrieveFromMemory(System.IO.File.ReadAllText(filePath));
 		}
 
 		private DownloadedFileInformation RetrieveFromWebFile(Uri uri)
