@@ -87,9 +87,9 @@ namespace Comet.Common.Windows.Utilities.Reset.Utils
 			_shellExtensionUnregistrar.UnregisterAll();
 
 			// Then force clear any ours by name
-			var clean1 = _nameSpaceExtensionRoots.Select(r => CleanRoot(r, _namespaceExtensionNames));
-			var clean2 = _clsidRoots.Select(r => CleanRoot(r, _clsidNames));
-			var removed = clean1.Concat(clean2).SelectMany(k=>k).ToList();
+			var namespaceExtensionsRemoved = _nameSpaceExtensionRoots.Select(r => CleanRoot(r, _namespaceExtensionNames));
+			var clsidsRemoved = _clsidRoots.Select(r => CleanRoot(r, _clsidNames));
+			var removed = namespaceExtensionsRemoved.Concat(clsidsRemoved).SelectMany(k=>k).ToList();
 
 			return new ShellExtensionResetterResult(removed);
 		}
@@ -108,14 +108,13 @@ namespace Comet.Common.Windows.Utilities.Reset.Utils
 				var defaultValue = GetDefaultValueIfOurKey(rootKey, subkey, ourNames);
 				if (defaultValue != null)
 				{
-					var nameValue = defaultValue;
 					var fullKey = GetFullKey(rootKey, subkey);
 					DeletingRegistryKey?.Invoke(fullKey);
 					// Deletes the whole subtree, so child keys under a matching CLSID or namespace
 					// entry go too.
 					_registryService.DeleteRegistrySubKeyTree(rootKey, subkey, true);
 
-					var item = KeyValuePairUtils.CreateStringPair(fullKey, nameValue);
+					var item = KeyValuePairUtils.CreateStringPair(fullKey, defaultValue);
 					removed.Add(item);
 				}
 			}

@@ -104,8 +104,7 @@ namespace Comet.Common.Utilities.Reset.Utils
 		internal bool IsUserXmlFolder(string path)
 		{
 			var foldername = _fileSystem.GetFileName(path);
-			bool startsWithCorrectPrefix = foldername.StartsWith(UserXmlFolderNameStart, StringComparison.InvariantCultureIgnoreCase);
-			return startsWithCorrectPrefix;
+			return foldername.StartsWith(UserXmlFolderNameStart, StringComparison.InvariantCultureIgnoreCase);
 		}
 	}
 

@@ -34,10 +34,10 @@ namespace Comet.Common.Windows.Utilities.Reset.Utils
 		public IReadOnlyCollection<string> StageReconnectForCurrentUser()
 		{
 			_productProcessUtils.ThrowIfProductIsRunning();
-			string search = GetExportListPath();
+			string exportListPath = GetExportListPath();
 			string importListPath = GetImportListPath();
 
-			if (!_fileSystem.FileExists(search))
+			if (!_fileSystem.FileExists(exportListPath))
 			{
 				return Array.Empty<string>();
 			}
@@ -47,7 +47,7 @@ namespace Comet.Common.Windows.Utilities.Reset.Utils
 				// The Import folder may not exist after a reset, so it is created before the copy.
 				// overwrite replaces any list staged earlier.
 				_fileSystem.CreateDirectory(GetImportContainerPath());
-				_fileSystem.CopyFile(search, importListPath, overwrite: true);
+				_fileSystem.CopyFile(exportListPath, importListPath, overwrite: true);
 			}
 			catch (Exception ex) when (ex is UnauthorizedAccessException || ex is IOException)
 			{
