@@ -42,16 +42,16 @@ namespace ResetDesktopConnector.Analytics
         /// </summary>
         private string GetMACAddress()
         {
-            using var oMc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-            using var colMoc = oMc.GetInstances();
+            using var networkAdapterClass = new ManagementClass("Win32_NetworkAdapterConfiguration");
+            using var networkAdapters = networkAdapterClass.GetInstances();
             string macAddress = "unknown";
-            foreach (var item in colMoc)
+            foreach (var adapter in networkAdapters)
             {
-                if (macAddress == "unknown" && (bool)item["IPEnabled"])
+                if (macAddress == "unknown" && (bool)adapter["IPEnabled"])
                 {
-                    macAddress = item["MacAddress"].ToString();
+                    macAddress = adapter["MacAddress"].ToString();
                 }
-                item.Dispose();
+                adapter.Dispose();
             }
             return macAddress;
         }

@@ -49,9 +49,9 @@ namespace ResetDesktopConnector.Analytics
         /// <summary>
         /// Plain events carry an empty label.
         /// </summary>
-        private void RecordEvent(string uEvent)
+        private void RecordEvent(string action)
         {
-            var gaEvent = new AnalyticsEvent("ResetUtility", uEvent, string.Empty);
+            var gaEvent = new AnalyticsEvent("ResetUtility", action, string.Empty);
             _googleAnalytics.TrackEvent(gaEvent);
         }
 
@@ -59,10 +59,10 @@ namespace ResetDesktopConnector.Analytics
         /// Failure events are labeled with the step that failed. The full exception text goes into
         /// custom dimension 4.
         /// </summary>
-        private void RecordFailureEvent(string uEvent, Exception ex, ResetStep errorStep)
+        private void RecordFailureEvent(string action, Exception ex, ResetStep errorStep)
         {
             var eventLabel = GetEventLabel(errorStep);
-            var gaEvent = new AnalyticsEvent("ResetUtility", uEvent, eventLabel);
+            var gaEvent = new AnalyticsEvent("ResetUtility", action, eventLabel);
             gaEvent.AddResetUtilityProperties(ex);
             _googleAnalytics.TrackEvent(gaEvent);
         }

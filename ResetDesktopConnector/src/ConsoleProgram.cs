@@ -95,11 +95,11 @@ namespace ResetDesktopConnector
             }
             else
             {
-                GetAndExcecuteUserRequestedAction();
+                GetAndExecuteUserRequestedAction();
             }
         }
 
-        private void GetAndExcecuteUserRequestedAction()
+        private void GetAndExecuteUserRequestedAction()
         {
             var userRequestedAction = GetUserRequestedAction();
             ExecuteRequestedAction(userRequestedAction);

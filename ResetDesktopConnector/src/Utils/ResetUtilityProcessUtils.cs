@@ -23,13 +23,13 @@ namespace ResetDesktopConnector.Utils
 
         public void ThrowIfResetUtilityIsRunning()
         {
-            if (isAnotherResetUtilityProcessRunning())
+            if (IsAnotherResetUtilityProcessRunning())
             {
                 throw new ResetUtilityRunningException(Properties.Resources.ResetUtilityRunning, ResetUtilityProcess);
             }
         }
 
-        private bool isAnotherResetUtilityProcessRunning()
+        private bool IsAnotherResetUtilityProcessRunning()
         {
             // Since we are running, we should have one instance of the Reset Utility running already...
             return _processMethods.GetProcessesByName(ResetUtilityProcess).Length > 1;
