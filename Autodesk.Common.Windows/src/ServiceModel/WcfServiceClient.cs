@@ -68,7 +68,7 @@ namespace Autodesk.Common.Windows.ServiceModel
 
             // Only EndpointNotFoundException leads to a retry. Every other exception from the call
             // propagates from the first attempt.
-            var first = await TrySendMessageToReceptionSerivceAsync(webServiceMethod);
+            var first = await TrySendMessageToReceptionServiceAsync(webServiceMethod);
             if (!first.Item1)
             {
                 // The channel is rebuilt from the existing factory, because the factory is created
@@ -77,7 +77,7 @@ namespace Autodesk.Common.Windows.ServiceModel
                 (m_wedgeServiceImpl as ICommunicationObject)?.Abort();
                 m_wedgeServiceImpl = SetUpClientChannelFactory();
 
-                var second = await TrySendMessageToReceptionSerivceAsync(webServiceMethod);
+                var second = await TrySendMessageToReceptionServiceAsync(webServiceMethod);
                 if (!second.Item1)
                 {
                     // This is the second failure. The first failure's exception is discarded.
@@ -107,7 +107,7 @@ namespace Autodesk.Common.Windows.ServiceModel
             };
         }
 
-        private Tuple<bool, X, Exception> TrySendMessageToReceptionSerivce<X>(Func<T, X> webServiceMethod)
+        private Tuple<bool, X, Exception> TrySendMessageToReceptionService<X>(Func<T, X> webServiceMethod)
         {
             Exception error = null;
 
@@ -124,11 +124,11 @@ namespace Autodesk.Common.Windows.ServiceModel
             return Tuple.Create(false, default(X), error);
         }
 
-        private Task<Tuple<bool, X, Exception>> TrySendMessageToReceptionSerivceAsync<X>(Func<T, X> webServiceMethod)
+        private Task<Tuple<bool, X, Exception>> TrySendMessageToReceptionServiceAsync<X>(Func<T, X> webServiceMethod)
         {
             // The service call is synchronous, so it runs on a pool thread to keep the caller from
             // blocking.
-            return Task.Run(() => TrySendMessageToReceptionSerivce(webServiceMethod));
+            return Task.Run(() => TrySendMessageToReceptionService(webServiceMethod));
         }
 
         private T SetUpClientChannelFactory()
